@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public partial class DeadTime : MonoBehaviour
+{
+    /// <summary>
+    /// Awake runs once, so the countdown starts when the object loads.
+    /// </summary>
+    public virtual void Awake() => Destroy(gameObject, deadTime);
+}

@@ -1,0 +1,88 @@
+using UnityEngine;
+
+public class EnemySpawnRandom : MonoBehaviour {
+    public float timeDelay =2.5f;
+    public Transform pos;
+    public int size;
+    int Count;
+    public GameObject[] Enemy;
+    bool isActive;
+	// Use this for initialization
+	void Start () {
+        isActive = false;
+       
+        // The first spawn comes after 3 seconds, then one every timeDelay seconds. Changing
+        // timeDelay later has no effect.
+        this.InvokeRepeating("StandAI", 3f, timeDelay);
+        Count = 0;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        
+
+    }
+
+
+    void StandAI()
+    {
+        if(Count < size)
+        {
+            int rd = Random.Range(0, Enemy.Length);
+            Vector3 k;
+            k = new Vector3();
+            // Integer Random.Range excludes the upper bound, so n is 0 to 3. Cases 0 and 1 share a
+            // point, giving (13, 2) a 50% chance and each other point 25%.
+            var n = Random.Range(0, 4);
+            switch (n)
+            {
+                case 0:
+                {
+                    k.x = 13;
+                    k.y = 2.0f;
+                    break;
+                }
+                    
+                case 1:
+                    {
+                        k.x = 13;
+                        k.y=2.0f;
+                        break;
+                    }
+                    
+                case 2:
+                    {
+                        k.x = -13;
+                        k.y = -3.0f;
+                        break;
+                    }
+                    
+                case 3:
+                    {
+                        k.x = 13;
+                        k.y = -3.0f;
+                        break;
+                    }
+                    
+                default:
+                    {
+                        k.x = 13;
+                        k.y = -3.0f;
+                        break;
+                    }
+            }
+            
+            
+            Instantiate(Enemy[rd], k, Quaternion.identity);
+
+            Count++;
+        }
+        else
+        {
+            // This runs on the call after the size-th spawn and stops every Invoke on this
+            // component.
+            this.CancelInvoke();
+        }
+
+    }
+}

@@ -1,0 +1,72 @@
+using UnityEngine;
+
+/// <summary>
+/// Every timeDelay seconds the server spawns a random Enemy prefab at one of fixed spots, size
+/// times in all.
+/// </summary>
+public class EnemySpawnRandomNetwork : MonoBehaviour
+{
+    private int numberOfPlayer;
+	public Transform pos;
+	public int size;
+	int Count;
+	public GameObject[] Enemy;
+	private bool isActive;
+	public float timeDelay = 2.5f;
+	// Use this for initialization
+	void Start ()
+	{
+		
+		// Clients never start the loop and get the spawns through Network.Instantiate on the
+		// server.
+		if (Network.isServer)
+		{
+			isActive = false;
+			InvokeRepeating ("StandAI", 0, timeDelay);
+			Count = 0;
+		}
+	}
+
+	void StandAI ()
+	{ 
+		if (Count < size)
+		{ 
+			int t0 = Random.Range (0, Enemy.Length);
+            Vector3 v0;
+            v0 = new Vector3();
+            // Range gives 0 to 3. Cases 0 and 1 share a spot, so (13, 2) comes up half the time
+            // and (-13, -3) and (13, -3) a quarter each.
+            int t = Random.Range(0, 4);
+            switch (t) { 
+                case 0:
+                    v0.x = 13F;
+                    v0.y = 2F;
+                    break;
+                case 1:
+                    v0.x = 13F;
+                    v0.y = 2F;
+                    break;
+                case 2:
+                    v0.x = -13F;
+                    v0.y = -3F;
+                    break;
+                case 3:
+                    v0.x = 13F;
+                    v0.y = -3F;
+                    break;
+                default:
+                    v0.x = 13F;
+                    v0.y = -3F;
+                    break;
+            }
+			Network.Instantiate (Enemy [t0], v0, Quaternion.identity, 0);
+			Count = Count + 1;
+		}
+		else
+		{
+			// After size spawns the next call stops the repeat. This cancels every Invoke on this
+			// component.
+			CancelInvoke ();
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class Flip : MonoBehaviour {
+	public string tagNameToFlip;
+	public Transform objectFlip;
+bool isFlip;
+	// Use this for initialization
+	public Flip () {
+	
+	}
+
+	void Start () {
+		// Clears isFlip every 2 s, so there is at most one flip per window.
+		InvokeRepeating ("FalseFlip", 0f, 2f);
+	}
+	
+	void OnTriggerEnter2D(Collider2D other){
+		
+		if (other.CompareTag (tagNameToFlip) && isFlip == false) {
+			Flips();
+		}
+	}
+	void Flips(){
+		isFlip = true;
+		Vector3 CVscale = objectFlip.localScale;
+		// Negating x scale mirrors the object and its children.
+		CVscale.x *= -1f;
+		objectFlip.localScale = CVscale;
+	}
+	void FalseFlip(){
+		isFlip = false;
+	}
+}
