@@ -4,6 +4,8 @@ using UnityEngine;
 [Serializable]
 public partial class DeadTime : MonoBehaviour
 {
+    public float deadTime;
+
     /// <summary>
     /// Awake runs once, so the countdown starts when the object loads.
     /// </summary>

@@ -1,17 +1,15 @@
 using UnityEngine;
 using System.Collections;
 
-public class AMonterMove : MonoBehaviour {
+public class AMonterMove : Monstermove {
 	public int ExOfEnemy = 1;
 	private bool isSendEx;
 	private EnemyFindPlayer stop;
-	public int mau = 1000;
 	public static AMonterMove Instance;
 	private ParticleSystem dieParticle;
 	public GameObject dieGasAnimation;
 	private GameObject player;
 	private Animator animator;
-	public bool isDie;
 	private bool isDieElectric;
 	private bool isDieGas;
 	public ParticleEmitter BloodEnemy1_1;

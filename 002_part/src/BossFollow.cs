@@ -12,7 +12,7 @@ public class BossFollow : MonoBehaviour {
 	public GameObject[] players;
 	public float playerDistance;
 	
-	private MonsterMoveBoss ms;
+	private EnemyHealth ms;
 	
 	private float timeCount;
 	private bool isAttack = false;
@@ -26,7 +26,7 @@ public class BossFollow : MonoBehaviour {
 		
 		animator = gameObject.GetComponent<Animator>();
 		
-		ms = gameObject.GetComponent<MonsterMoveBoss>();
+		ms = gameObject.GetComponent<EnemyHealth>();
 		
 		players = GameObject.FindGameObjectsWithTag("Player");
 	}

@@ -3,11 +3,11 @@ using UnityEngine;
 public class CarInvisiable : MonoBehaviour {
 	public GameObject thisGameObject;
 
-	private CarHealth enemyHealthsc;
+	private EnemyHealth enemyHealthsc;
 	
 	// Use this for initialization
 	void Start () {
-		enemyHealthsc =(CarHealth) base.gameObject.GetComponentInChildren<CarHealth> ();
+		enemyHealthsc =(EnemyHealth) base.gameObject.GetComponentInChildren<EnemyHealth> ();
 	}
 	
 	// Update is called once per frame
@@ -16,7 +16,7 @@ public class CarInvisiable : MonoBehaviour {
 	}
 	/// <summary>
 	/// Deactivates the object once no camera renders this one. It comes back only while
-	/// CarHealth.mau &gt; 0.
+	/// EnemyHealth.mau &gt; 0.
 	/// </summary>
 	void OnBecameInvisible() {
 		if (thisGameObject != null) {

@@ -16,7 +16,7 @@ public class ManagerLoading : MonoBehaviour {
 	/// </summary>
 	void x0(){
 		if (Network.isServer) {
-			x.GetComponent<NetworkSpawner>().enabled = true;
+			x.GetComponent<EnemySpawnRandomNetwork>().enabled = true;
 		}
 	}
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class Monster5move : MonoBehaviour {
+public class Monster5move : Monstermove {
 
 	private EnemyFindPlayer stop;
 	public static Monster5move Instance;
@@ -10,7 +10,6 @@ public class Monster5move : MonoBehaviour {
 	private GameObject player;
 	/* 1 so dieu kien de kiem tra*/
 	private Animator animator;
-	public bool isDie;
 	private bool isDieElectric;
 	private bool isDieGas;
 	public ParticleEmitter BloodEnemy1_1;
@@ -24,7 +23,6 @@ public class Monster5move : MonoBehaviour {
 	private bool isElectricShocked = false;
 	private float thisTime = 0f;
 
-	public int mau = 1000;
 	public float timeDisappear = 4;
 	
 	/// <summary>

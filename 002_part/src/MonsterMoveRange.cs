@@ -2,14 +2,13 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-public class MonsterMoveRange : MonoBehaviour {
+public class MonsterMoveRange : Monstermove {
 	
 	public static MonsterMoveRange Instance;
 	
 	public int ExOfEnemy = 1;
-	public int mau = 1000;
 	
-	private RangeMonster stop;
+	private EnemyFindPlayer stop;
 	
 	private bool isSendEx;
 	
@@ -21,7 +20,6 @@ public class MonsterMoveRange : MonoBehaviour {
 	
 	private Animator animator;
 	
-	public bool isDie = false;
 	private bool isDieElectric = false;
 	private bool isDieGas = false;
 	
@@ -44,7 +42,7 @@ public class MonsterMoveRange : MonoBehaviour {
 		
 		Instance = this;
 		
-		stop = gameObject.GetComponent<RangeMonster> ();
+		stop = gameObject.GetComponent<EnemyFindPlayer> ();
 		
 		isDie = false;
 		isDieGas = false;

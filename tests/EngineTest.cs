@@ -1,0 +1,45 @@
+// Every test starts from a fresh engine, one at a time, since the engine's state is static.
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class EngineTest
+{
+	protected EngineTest()
+	{
+		Host.Reset();
+	}
+
+	protected static GameObject Make(string name, GameObject parent = null, params Type[] parts)
+	{
+		return Scenes.Make(name, parent == null ? null : parent.transform, parts);
+	}
+
+	protected static T Part<T>(string name, GameObject parent = null) where T : Component
+	{
+		return Make(name, parent, typeof(T)).GetComponent<T>();
+	}
+
+	// Another object's collider touching this one, as the physics engine would report it.
+	protected static Collider2D Other(string tag, string name = "other")
+	{
+		GameObject go = Make(name, null, typeof(Collider2D));
+		go.tag = tag;
+		return go.GetComponent<Collider2D>();
+	}
+
+	// Sets a project class's static field back, as a fresh start of the game would have it.
+	protected static void SetStatic(Type type, string field, object value)
+	{
+		type.GetField(field, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).SetValue(null, value);
+	}
+
+	protected static T Field<T>(object target, string field)
+	{
+		return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+	}
+}
