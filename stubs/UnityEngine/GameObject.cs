@@ -105,6 +105,8 @@ namespace UnityEngine
 			components.Add(c);
 			if (c is NetworkView)
 				((NetworkView)c).viewID = new NetworkViewID { id = ++Engine.lastViewID };
+			if (c is MonoBehaviour)
+				Object.FillSavedFields((MonoBehaviour)c);
 			if (c is MonoBehaviour && inScene)
 				Engine.behaviours.Add((MonoBehaviour)c);
 			return c;

@@ -106,18 +106,34 @@ namespace UnityEngine
 		{
 			if (from is Behaviour)
 				((Behaviour)to).enabledValue = ((Behaviour)from).enabledValue;
-			bool script = from is MonoBehaviour;
-			for (Type t = from.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
-			{
+			IEnumerable<FieldInfo> fields = from is MonoBehaviour ? SavedFields(from.GetType()) : EngineFields(from.GetType());
+			foreach (FieldInfo f in fields)
+				f.SetValue(to, CopyValue(f.GetValue(from), map));
+		}
+
+		static IEnumerable<FieldInfo> EngineFields(Type type)
+		{
+			for (Type t = type; t != typeof(Component) && t != typeof(Behaviour); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false))
-						continue;
-					if (script && !((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && Saved(f.FieldType)))
-						continue;
-					f.SetValue(to, CopyValue(f.GetValue(from), map));
-				}
-			}
+					if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false))
+						yield return f;
+		}
+
+		static IEnumerable<FieldInfo> SavedFields(Type type)
+		{
+			for (Type t = type; t != typeof(MonoBehaviour); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false)
+						&& (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && Saved(f.FieldType))
+						yield return f;
+		}
+
+		// A script's saved strings and arrays are never null: the engine loads them empty.
+		internal static void FillSavedFields(MonoBehaviour mb)
+		{
+			foreach (FieldInfo f in SavedFields(mb.GetType()))
+				if (f.GetValue(mb) == null && (f.FieldType.IsArray || f.FieldType == typeof(string)))
+					f.SetValue(mb, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0) : "");
 		}
 
 		static bool Saved(Type t)
