@@ -137,6 +137,8 @@ public class Mech_Gun : MonoBehaviour
             GasParticle.Stop();
             electricParticle.Stop();
         }
+        currentBulletText.text = currentBulet.ToString();
+        totalBulletText.text = totalBulet.ToString();
         currentGrenadeText.text = grenadeCount.ToString();
     }
 	void LoadWeapon()
@@ -233,7 +235,7 @@ public class Mech_Gun : MonoBehaviour
 				currentbulets[indexWeapon] = currentBulet;
 				totalBulets[indexWeapon] = totalBulet;
 				mag[indexWeapon] = currentMag; 
-				indexWeapon = 0;
+				indexWeapon = 1;
 				currentBulet = currentbulets[1];
 
 				totalBulet = totalBulets[1];
@@ -245,7 +247,7 @@ public class Mech_Gun : MonoBehaviour
 				currentbulets[indexWeapon] = currentBulet;
 				totalBulets[indexWeapon] = totalBulet;
 				mag[indexWeapon] = currentMag; 
-				indexWeapon = 0;
+				indexWeapon = 2;
 				currentBulet = currentbulets[2];
 				totalBulet = totalBulets[2];
                 scriptPlayer.currentWeapon = scriptPlayer.listWeapon["Knife"];
@@ -255,7 +257,7 @@ public class Mech_Gun : MonoBehaviour
 				currentbulets[indexWeapon] = currentBulet;
 				totalBulets[indexWeapon] = totalBulet;
 				mag[indexWeapon] = currentMag; 
-				indexWeapon = 0;
+				indexWeapon = 3;
 				currentBulet = currentbulets[3];
 				totalBulet = totalBulets[3];
                 scriptPlayer.currentWeapon = scriptPlayer.listWeapon["Electric"];
@@ -266,7 +268,7 @@ public class Mech_Gun : MonoBehaviour
 				currentbulets[indexWeapon] = currentBulet;
 				totalBulets[indexWeapon] = totalBulet;
 				mag[indexWeapon] = currentMag; 
-				indexWeapon = 0;
+				indexWeapon = 4;
 				currentBulet = currentbulets[4];
 				totalBulet = totalBulets[4];
                 scriptPlayer.currentWeapon = scriptPlayer.listWeapon["Gas"];
@@ -339,7 +341,7 @@ public class Mech_Gun : MonoBehaviour
                 if (currentBulet > 0)
                 {
                     float randomShot = UnityEngine.Random.RandomRange(-1f, 1f);
-                    networkView.RPC("Shoot", RPCMode.All, scriptPlayer.isTurnLeft, scriptPlayer.currentWeapon.itemType, randomShot);
+                    networkView.RPC("Shoot", RPCMode.All, scriptPlayer.isTurnLeft, scriptPlayer.currentWeapon.itemType, randomShot, scriptPlayer.isMech);
                     if (animator.GetBool("isWalk"))
                     {
                         networkView.RPC("FirePistolWalkAnimation", RPCMode.All, new object[] { });

@@ -113,6 +113,13 @@ namespace UnityEngine
 		public static string JoinedGame { get { return Network.joined; } }
 		public static int BufferedRpcs(NetworkView view) { return Network.buffered.Count(b => b.view.id == view.viewID.id); }
 
+		// What another peer's copy of a view receives: the calls buffered by this one, run there.
+		public static void DeliverBuffered(NetworkView from, NetworkView copy)
+		{
+			foreach (BufferedRPC call in Network.buffered.Where(b => b.view.id == from.viewID.id).ToArray())
+				copy.Run(call.name, call.args);
+		}
+
 		public static BitStream WriteState(NetworkView view)
 		{
 			var stream = new BitStream { writing = true };
