@@ -272,4 +272,296 @@ public class PlayerTests : EngineTest
 		Assert.Single(Spawned("rocketMech"));
 		Assert.Equal(9, mech.grenadeCount);
 	}
+
+	static void Stay(Component target, Collider2D other, float seconds)
+	{
+		for (int i = 0; i < Mathf.RoundToInt(seconds / Host.Step); i++)
+		{
+			target.SendMessage("OnTriggerStay2D", other);
+			Host.Frame();
+		}
+	}
+
+	[Fact]
+	public void EachEnemyTagHurtsThePilotByItsAmountAndStayingHurtsOncePerCooldown()
+	{
+		Mech_Player1 pilot = Soldier<Mech_Player1>();
+		Mech_EnemyAttackOfPlayer body = Make("Body", pilot.gameObject).AddComponent<Mech_EnemyAttackOfPlayer>();
+		Host.Frame();
+		body.SendMessage("OnTriggerEnter2D", Other("BulletOfMonster"));
+		body.SendMessage("OnTriggerEnter2D", Other("FireOfBoss"));
+		body.SendMessage("OnTriggerEnter2D", Other("monster"));
+		Assert.Equal(60f, pilot.currentHealth);
+		Stay(body, Other("AttackPosEnemy1"), 1.1f);
+		Assert.Equal(40f, pilot.currentHealth);
+		Stay(body, Other("FireOfBoss"), 0.45f);
+		Assert.Equal(0f, pilot.currentHealth);
+		body.SendMessage("OnTriggerEnter2D", Other("BulletOfMonster"));
+		Assert.Equal(0f, pilot.currentHealth);
+	}
+
+	[Fact]
+	public void HealthComesBackOnePointAtATimeAfterAQuietSpell()
+	{
+		Mech_Player1 pilot = Soldier<Mech_Player1>();
+		Mech_EnemyAttackOfPlayer body = Make("Body", pilot.gameObject).AddComponent<Mech_EnemyAttackOfPlayer>();
+		Host.Frame();
+		body.SendMessage("OnTriggerEnter2D", Other("BulletOfMonster"));
+		Host.Run(5.9f);
+		Assert.Equal(80f, pilot.currentHealth);
+		Host.Run(0.2f);
+		Assert.Equal(81f, pilot.currentHealth);
+		Host.Run(3f);
+		Assert.Equal(84f, pilot.currentHealth);
+	}
+
+	static MonsterControl Monster(bool mine = true)
+	{
+		GameObject root = Make("Monster", null, typeof(NetworkView), typeof(Animator), typeof(AudioSource));
+		root.SetActive(false);
+		if (!mine)
+			Host.SetRemote(root.networkView);
+		Make("Body", root, typeof(NetworkView)).tag = "Player";
+		MonsterControl monster = root.AddComponent<MonsterControl>();
+		monster.ObjectMove = root;
+		monster.speed = 2f;
+		monster.animator = root.GetComponent<Animator>();
+		monster.otherPlayer = Part<SpriteRenderer>("Title", root);
+		monster.WalkClips = new[] { Host.Asset<AudioClip>("step") };
+		monster.skillClip = Host.Asset<AudioClip>("skill");
+		root.SetActive(true);
+		Host.Frame();
+		return monster;
+	}
+
+	[Fact]
+	public void ACarSquashesTheMonsterPlayerForASecondAndEnemiesHurtIt()
+	{
+		MonsterControl monster = Monster();
+		EnemyAttackOfMonster body = monster.transform.GetChild(0).gameObject.AddComponent<EnemyAttackOfMonster>();
+		body.BloodPlayer = Part<ParticleEmitter>("Blood");
+		Host.Frame();
+		body.SendMessage("OnTriggerEnter2D", Other("car"));
+		Assert.Equal(0.2f, body.transform.localScale.y);
+		Assert.False(monster.isActive);
+		Assert.Equal(80f, monster.currentHealth);
+		Assert.True(body.BloodPlayer.emit);
+		Host.Run(1.1f);
+		Assert.Equal(1f, body.transform.localScale.y);
+		Assert.True(monster.isActive);
+		Stay(body, Other("BladeOfEnemy4"), 0.45f);
+		Assert.Equal(60f, monster.currentHealth);
+	}
+
+	[Fact]
+	public void TheGunnersGuardsHurtThemByTag()
+	{
+		Player_06 gunner = Make("Gunner", null, typeof(NetworkView), typeof(Animator)).AddComponent<Player_06>();
+		gunner.animator = gunner.GetComponent<Animator>();
+		EnemyAttackPlayer06 guard = Make("Guard", gunner.gameObject).AddComponent<EnemyAttackPlayer06>();
+		guard.BloodPlayer = Part<ParticleEmitter>("Blood");
+		APlayer6 ally = Make("Ally", null, typeof(Animator)).AddComponent<APlayer6>();
+		ally.healthBar = Part<SpriteRenderer>("Bar", ally.gameObject);
+		ally.animator = ally.GetComponent<Animator>();
+		ally.uiGameOver = Make("Over");
+		Make("Weapons", ally.gameObject);
+		AEnemyAttackPlayer06 allyGuard = Make("Guard", ally.gameObject).AddComponent<AEnemyAttackPlayer06>();
+		allyGuard.BloodPlayer = Part<ParticleEmitter>("Blood");
+		Host.Frame();
+		guard.SendMessage("OnTriggerEnter2D", Other("BulletOfMonster"));
+		Stay(guard, Other("AttackPosEnemy1"), 0.6f);
+		Assert.Equal(70f, gunner.currentHealth);
+		allyGuard.SendMessage("OnTriggerEnter2D", Other("AttackPosEnemy1"));
+		Assert.Equal(80f, ally.currentHealth);
+		allyGuard.SendMessage("OnTriggerEnter2D", Other("SniperBullet"));
+		Assert.Equal(-420f, ally.currentHealth);
+		allyGuard.SendMessage("OnTriggerEnter2D", Other("SniperBullet"));
+		Assert.Equal(-420f, ally.currentHealth);
+	}
+
+	[Fact]
+	public void TheHurtBurstShowsForTheFourEnemyTagsOnly()
+	{
+		Mech_Hurt_particle hurt = Make("Hurt").AddComponent<Mech_Hurt_particle>();
+		hurt.script_player = Soldier<Mech_Player1>();
+		hurt.emitter = Part<ParticleEmitter>("Burst");
+		foreach (string tag in new[] { "AttackPosEnemy1", "monster", "BulletOfMonster", "FireOfBoss" })
+		{
+			hurt.SendMessage("OnTriggerEnter2D", Other(tag));
+			Assert.True(hurt.emitter.emit);
+			Host.Run(0.12f);
+			Assert.False(hurt.emitter.emit);
+		}
+		hurt.SendMessage("OnTriggerEnter2D", Other("Bullet"));
+		Assert.False(hurt.emitter.emit);
+	}
+
+	[Fact]
+	public void TheMonsterPlayerMovesFlipsAttacksAndScalesHealthByDifficulty()
+	{
+		StaticClass.difficulty = "Easy";
+		MonsterControl monster = Monster();
+		Assert.Equal(200f, monster.currentHealth);
+		Host.Hold(KeyCode.A);
+		Host.Run(0.5f);
+		Assert.Equal(-1f, monster.transform.position.x, 2);
+		Assert.Equal(-1f, monster.transform.localScale.x);
+		Assert.True(monster.animator.GetBool("isWalk"));
+		Host.Tap(KeyCode.J);
+		Assert.Contains("isAttack", Host.Triggers(monster.animator));
+		Assert.True(monster.GetComponent<AudioSource>().isPlaying);
+		Assert.Same(monster.skillClip, Host.OneShots.Last());
+	}
+
+	[Fact]
+	public void ADyingMonsterPlayerWaitsWhileOthersLiveAndOtherwiseEveryoneSeesGameOver()
+	{
+		CameraFollowPlayer camera = Make("Camera").AddComponent<CameraFollowPlayer>();
+		camera.collTop = Make("Top");
+		camera.collBot = Make("Bot");
+		GameObject other = Make("Other", null, typeof(NetworkView));
+		other.tag = "Player";
+		MonsterControl monster = Monster();
+		Transform over = GameObject.Find("uiGameOver").transform;
+		monster.TakeDamage(100);
+		Assert.Contains("Die", Host.Triggers(monster.animator));
+		Assert.Same(other, camera.players);
+		Host.Run(5.1f);
+		Assert.Equal(new[] { 0f, 0f, 0f, 1f, 1f }, Enumerable.Range(0, 5).Select(i => over.GetChild(i).localScale.x));
+
+		Object.Destroy(other);
+		MonsterControl last = Monster();
+		last.TakeDamage(100);
+		Host.Run(4.9f);
+		Assert.Equal(0f, over.GetChild(0).localScale.x);
+		Host.Run(0.2f);
+		Assert.Equal(new[] { 1f, 1f, 1f, 1f, 0f }, Enumerable.Range(0, 5).Select(i => over.GetChild(i).localScale.x));
+	}
+
+	static APlayer6 Ally()
+	{
+		APlayer6 ally = Make("Ally", null, typeof(Animator)).AddComponent<APlayer6>();
+		ally.animator = ally.GetComponent<Animator>();
+		ally.healthBar = Part<SpriteRenderer>("Bar");
+		ally.uiGameOver = Make("Over");
+		ally.uiGameOver.transform.localScale = Vector3.zero;
+		ally.bulletSpawn = Make("Spawn").transform;
+		ally.bullet = Host.Prefab("AllyBullet");
+		ally.bullet.tag = "bullet";
+		ally.bullet.AddComponent<Rigidbody2D>();
+		GameObject weapons = Make("Weapons", ally.gameObject);
+		foreach (string name in new[] { "german_gun_mp40_default", "german_gun_pistol_default", "german_gun_knife_default", "helmet" })
+			Make(name, weapons);
+		Host.Frame();
+		return ally;
+	}
+
+	[Fact]
+	public void AnAllyAttacksOnceWhileAMonsterStaysAndFiresTheWayItFaces()
+	{
+		APlayer6 ally = Ally();
+		ally.transform.localScale = new Vector3(-1, 1, 1);
+		Stay(ally, Other("monster"), 0.1f);
+		Assert.True(ally.animator.GetBool("Attack"));
+		ally.SendMessage("Fire", null);
+		Assert.Equal(-50f, Spawned("bullet").Single().rigidbody2D.velocity.x);
+		Stay(ally, Other("monster"), 0.5f);
+		Host.Run(0.6f);
+		Assert.False(ally.animator.GetBool("Attack"));
+		Assert.Single(Spawned("bullet"));
+	}
+
+	[Fact]
+	public void DyingAlliesHideTheirWeaponsAndAreRemoved()
+	{
+		APlayer6 ally = Ally();
+		ally.TakeDamage(100);
+		Assert.Contains("Die", Host.Triggers(ally.animator));
+		Assert.Equal(new[] { 0f, 0f, 0f, 1f }, Enumerable.Range(0, 4).Select(i => ally.transform.GetChild(0).GetChild(i).localScale.x));
+		Host.Run(2.1f);
+		Assert.Equal(Vector3.one, ally.uiGameOver.transform.localScale);
+		Assert.True(ally != null);
+		Host.Run(1f);
+		Assert.True(ally == null);
+
+		Player_06 gunner = Make("Gunner", null, typeof(NetworkView), typeof(Animator)).AddComponent<Player_06>();
+		gunner.animator = gunner.GetComponent<Animator>();
+		Make("Weapons", gunner.gameObject);
+		Host.Frame();
+		gunner.TakeDamage(100);
+		Assert.Contains("Die", Host.Triggers(gunner.animator));
+		Host.Run(1.1f);
+		Assert.True(gunner == null);
+	}
+
+	[Fact]
+	public void SpaceSwingsTheKnifeWithASoundAtMostEveryHalfSecondAndFiresTheGunsParticles()
+	{
+		StaticClass_player1.isDie = false;
+		StaticClass_player1.isKnife = true;
+		KnifeSword knife = Make("Knife", null, typeof(Animator), typeof(AudioSource)).AddComponent<KnifeSword>();
+		knife.animator = knife.GetComponent<Animator>();
+		ParticleSystem muzzle = Make("Barrel", null, typeof(ParticleSystem)).AddComponent<GunBarreEnd>().GetComponent<ParticleSystem>();
+		Host.Frame();
+		Host.Tap(KeyCode.Space);
+		knife.animator.SetBool("Walk", true);
+		knife.audio.Stop();
+		Host.Tap(KeyCode.Space);
+		Assert.Equal(new[] { "StillKnifeTrigger", "WalkKnifeTrigger" }, Host.Triggers(knife.animator));
+		Assert.False(knife.audio.isPlaying);
+		Host.Run(0.5f);
+		Host.Tap(KeyCode.Space);
+		Assert.True(knife.audio.isPlaying);
+		Assert.False(muzzle.isPlaying);
+
+		StaticClass_player1.isKnife = false;
+		StaticClass_player1.isGun = true;
+		Host.Tap(KeyCode.Space);
+		Assert.True(muzzle.isPlaying);
+		Assert.Equal(3, Host.Triggers(knife.animator).Count);
+		StaticClass_player1.isGun = false;
+	}
+
+	[Fact]
+	public void QPlaysOneOfTheTwoDeathsOnlyOnceWithItsParticlesOnTheParticleLayer()
+	{
+		StaticClass_player1.isDie = false;
+		PlayerDie die = Make("Die", null, typeof(Animator)).AddComponent<PlayerDie>();
+		die.animator = die.GetComponent<Animator>();
+		die.dieParticles1 = Make("P1", null, typeof(ParticleSystem), typeof(Renderer)).particleSystem;
+		die.dieParticles2 = Make("P2", null, typeof(ParticleSystem), typeof(Renderer)).particleSystem;
+		Host.Tap(KeyCode.Q);
+		Host.Tap(KeyCode.Q);
+		Host.Run(0.8f);
+		string death = Host.Triggers(die.animator).Single();
+		ParticleSystem played = death == "Die1" ? die.dieParticles1 : die.dieParticles2;
+		Assert.True(played.isPlaying);
+		Assert.Equal("particle", played.renderer.sortingLayerName);
+		Assert.False((death == "Die1" ? die.dieParticles2 : die.dieParticles1).isPlaying);
+		StaticClass_player1.isDie = false;
+	}
+
+	[Fact]
+	public void TheCrosshairMovesWithinItsBoundsAndShootsOncePerSecond()
+	{
+		bullseyeMove sight = Make("Sight", null, typeof(Animator)).AddComponent<bullseyeMove>();
+		sight.animator = sight.GetComponent<Animator>();
+		sight.clipShoot = new[] { Host.Asset<AudioClip>("shot"), Host.Asset<AudioClip>("ready") };
+		Host.Hold(KeyCode.D);
+		Host.Hold(KeyCode.W);
+		Host.Run(2f);
+		Host.Release(KeyCode.D);
+		Host.Release(KeyCode.W);
+		Assert.Equal(10f, sight.transform.position.x, 2);
+		Assert.InRange(sight.transform.position.y, 5f, 5.1f);
+		Host.Hold(KeyCode.J);
+		Host.Frame();
+		Assert.Equal(Vector3.zero, sight.transform.localScale);
+		Host.Run(0.9f);
+		Assert.Single(Host.Triggers(sight.animator));
+		Host.Release(KeyCode.J);
+		Host.Run(0.2f);
+		Assert.Equal(new Vector3(0.5f, 0.5f, 0.5f), sight.transform.localScale);
+		Assert.Equal(new[] { "shot", "ready" }, Host.OneShots.Select(c => c.name));
+	}
 }
