@@ -58,6 +58,7 @@ public class EnemyHealth : MonoBehaviour {
 	{
 		isDie=false;
 		isSendEx = false;
+		stop = gameObject.GetComponent<EnemyFindPlayer>();
 		GameObject player = GameObject.FindWithTag("Player");
 		dieParticle=gameObject.GetComponentInChildren<ParticleSystem>();
 		
