@@ -191,4 +191,239 @@ public class EnemyTests : EngineTest
 		car.SendMessage("Shoot", null);
 		Assert.Equal(-5f, GameObject.FindGameObjectsWithTag("shot").Single().rigidbody2D.velocity.x);
 	}
+
+	static T Monster<T>(string name) where T : Monstermove
+	{
+		GameObject go = Make(name, null, typeof(NetworkView), typeof(Animator), typeof(Collider2D));
+		go.SetActive(false);
+		T monster = go.AddComponent<T>();
+		go.AddComponent<EnemyFindPlayer>();
+		dynamic d = monster;
+		d.BloodEnemy1_1 = Part<ParticleEmitter>("Blood1", go);
+		d.BloodEnemy1_2 = Part<ParticleEmitter>("Blood2", go);
+		d.fireHurt = Part<ParticleEmitter>("Fire", go);
+		d.enemyDeadClip = new[] { Host.Asset<AudioClip>("dead") };
+		d.enemyHurtClip = new[] { Host.Asset<AudioClip>("hurt") };
+		d.dieGasAnimation = Host.Prefab("gas");
+		d.dieGasAnimation.tag = "gas";
+		go.SetActive(true);
+		Host.Frame();
+		return monster;
+	}
+
+	static void Hit(Component target, params string[] tags)
+	{
+		foreach (string tag in tags)
+			target.SendMessage("OnTriggerEnter2D", Other(tag));
+	}
+
+	[Fact]
+	public void MonsterVariantsTakeDamageByTheirOwnTables()
+	{
+		Rewards();
+		AMonterMove a = Monster<AMonterMove>("a");
+		Hit(a, "PistolBullet", "Bullet", "SniperBullet");
+		Assert.Equal(1000 - 80 - 50 - 900, a.mau);
+		Monster5move five = Monster<Monster5move>("five");
+		Hit(five, "PistolBullet", "Bullet", "SniperBullet", "grenade");
+		Assert.Equal(1000 - 70 - 50 - 350 - 125, five.mau);
+		MonsterMoveRange range = Monster<MonsterMoveRange>("range");
+		Hit(range, "PistolBullet", "knife");
+		Assert.Equal(1000 - 180 - 300, range.mau);
+		Hit(a, "grenade");
+		Assert.Equal(0, a.mau);
+	}
+
+	[Fact]
+	public void APlainDeathGoesAfterFourSecondsAndAnElectricOneStaysFourLonger()
+	{
+		AMonterMove plain = Monster<AMonterMove>("plain");
+		Hit(plain, "grenade");
+		Host.Frame();
+		Assert.True(plain.isDie);
+		Assert.Contains("Die", Host.Triggers(plain.GetComponent<Animator>()));
+		Assert.False(plain.GetComponent<Collider2D>().enabled);
+		Monster5move shocked = Monster<Monster5move>("shocked");
+		shocked.mau = 10;
+		shocked.SendMessage("OnTriggerStay2D", Other("Electric"));
+		Host.Frame();
+		Assert.Contains("DieElectric", Host.Triggers(shocked.GetComponent<Animator>()));
+		Host.Run(4.1f);
+		Assert.True(plain == null);
+		Assert.True(shocked != null);
+		Host.Run(4f);
+		Assert.True(shocked == null);
+	}
+
+	[Fact]
+	public void AGasDeathPlaysTheEffectMirroredWithTheMonsterAndHidesIt()
+	{
+		AMonterMove facing = Monster<AMonterMove>("facing");
+		AMonterMove mirrored = Monster<AMonterMove>("mirrored");
+		mirrored.transform.localScale = new Vector3(-1, 1, 1);
+		foreach (AMonterMove m in new[] { facing, mirrored })
+		{
+			m.mau = 12;
+			m.SendMessage("OnTriggerStay2D", Other("FireOfPlayer"));
+			Assert.True(m.fireHurt.emit);
+		}
+		Host.Frame();
+		GameObject[] effects = GameObject.FindGameObjectsWithTag("gas");
+		Assert.Equal(new[] { 1f, -1f }, effects.Select(e => e.transform.localScale.x));
+		Assert.True(facing.isDie && mirrored.isDie);
+		Assert.Equal(Vector3.zero, mirrored.transform.localScale);
+		Host.Run(6.1f);
+		Assert.Empty(GameObject.FindGameObjectsWithTag("gas"));
+		Assert.True(facing != null);
+	}
+
+	[Fact]
+	public void ElectricContactPausesTheChaseUntilHalfASecondAfterTheLast()
+	{
+		MonsterMoveRange range = Monster<MonsterMoveRange>("range");
+		EnemyFindPlayer chase = range.GetComponent<EnemyFindPlayer>();
+		range.SendMessage("OnTriggerStay2D", Other("Electric"));
+		Assert.False(chase.isActive);
+		Assert.True(range.GetComponent<Animator>().GetBool("isHurtElectric"));
+		Host.Run(0.4f);
+		Assert.False(chase.isActive);
+		Host.Run(0.2f);
+		Assert.True(chase.isActive);
+		Assert.False(range.GetComponent<Animator>().GetBool("isHurtElectric"));
+	}
+
+	[Fact]
+	public void AMonstersPositionAndHealthSyncIntoAnotherCopy()
+	{
+		Monster5move first = Monster<Monster5move>("first");
+		first.mau = 300;
+		first.transform.position = new Vector3(-2, 1, 0);
+		AMonterMove second = Monster<AMonterMove>("second");
+		Host.ReadState(second.networkView, Host.WriteState(first.networkView));
+		Assert.Equal(300, second.mau);
+		Assert.Equal(new Vector3(-2, 1, 0), second.transform.position);
+	}
+
+	static GameObject Target(string tag, float x, float y = 0)
+	{
+		GameObject go = Make(tag, null, typeof(NetworkView));
+		go.tag = tag;
+		go.transform.position = new Vector3(x, y, 0);
+		return go;
+	}
+
+	[Fact]
+	public void AMonsterChasesTheNearestPlayerFacingItAndStopsOnceDeadOrShocked()
+	{
+		GameObject far = Target("Player", 10);
+		Target("Player", -5);
+		AMonterMove monster = Monster<AMonterMove>("monster");
+		EnemyFindPlayer chase = monster.GetComponent<EnemyFindPlayer>();
+		Host.Run(1f);
+		Assert.Equal(-1f, monster.transform.localScale.x);
+		Assert.InRange(monster.transform.position.x, -1f, -0.5f);
+		far.transform.position = new Vector3(1, 0, 0);
+		Host.Run(2f);
+		Assert.Equal(1f, monster.transform.localScale.x);
+		chase.isActive = false;
+		Vector3 stopped = monster.transform.position;
+		Host.Run(0.5f);
+		chase.isActive = true;
+		monster.isDie = true;
+		Host.Run(0.5f);
+		Assert.Equal(stopped, monster.transform.position);
+	}
+
+	[Fact]
+	public void OtherChasersEaseTowardTheirNearestTarget()
+	{
+		Target("Player", 6);
+		EnemyHealth health = Enemy<EnemyHealth>("flipper");
+		health.gameObject.AddComponent<EnemyFlip>();
+		FriendlyMonsterMove friend = Make("Friend").AddComponent<FriendlyMonsterMove>();
+		friend.gameObject.AddComponent<AIFindEnemy>();
+		Target("monster", -7);
+		Enermy enermy = Make("Enermy", null, typeof(NetworkView), typeof(Animator)).AddComponent<Enermy>();
+		Host.Run(1f);
+		Assert.InRange(health.transform.position.x, 0.5f, 1.5f);
+		Assert.InRange(friend.transform.position.x, -1.5f, -0.5f);
+		Assert.Equal(-1f, friend.transform.localScale.x);
+
+		float distance;
+		GameObject nearest = enermy.NearestPlayer(GameObject.FindGameObjectsWithTag("Player"), out distance);
+		Assert.Equal(6f, distance);
+		enermy.ChasePlayer(nearest, distance);
+		Assert.Equal(6f * 0.02f / 6f, enermy.transform.position.x, 4);
+		health.isDie = true;
+		Vector3 still = health.transform.position;
+		Host.Run(0.5f);
+		Assert.Equal(still, health.transform.position);
+	}
+
+	[Fact]
+	public void TheServersBossPicksAPlayerFlipsOnEveryPeerMovesToItAndDropsItsObject()
+	{
+		Network.InitializeServer(4, 25000, false);
+		GameObject player = Target("Player", -7, 2);
+		GameObject boss = Make("Boss", null, typeof(Animator), typeof(Collider2D));
+		boss.SetActive(false);
+		BossChasing chase = boss.AddComponent<BossChasing>();
+		chase.Fart = Make("Fart", boss);
+		chase.a = Host.Prefab("drop");
+		chase.a.tag = "drop";
+		chase.anim = boss.GetComponent<Animator>();
+		boss.AddComponent<EnemyHealth>().animator = chase.anim;
+		boss.SetActive(true);
+		Host.Run(2.1f);
+		Assert.Equal(-1f, boss.transform.localScale.x);
+		Assert.Equal(180f, chase.Fart.transform.localEulerAngles.z, 2);
+		Assert.Equal(new[] { "Attack" }, Host.Triggers(chase.anim));
+		Assert.Equal(player.transform.position, GameObject.FindWithTag("drop").transform.position);
+		Host.Run(3.4f);
+		Assert.InRange(boss.transform.position.x, -4f, -3f);
+	}
+
+	[Fact]
+	public void TheBossFollowerChasesBreathesFireStrikesAndThrowsGrenades()
+	{
+		Network.InitializeServer(4, 25000, false);
+		GameObject player = Target("Player", 10);
+		GameObject boss = Make("Boss", null, typeof(Animator), typeof(NetworkView));
+		boss.SetActive(false);
+		BossFollow follow = boss.AddComponent<BossFollow>();
+		follow.Fire = Make("Fire", boss, typeof(ParticleEmitter), typeof(Renderer)).GetComponent<ParticleEmitter>();
+		follow.grenade = Host.Prefab("grenade");
+		follow.grenade.tag = "grenade";
+		boss.AddComponent<EnemyHealth>().animator = boss.GetComponent<Animator>();
+		boss.SetActive(true);
+		Host.Run(1f);
+		Assert.InRange(boss.transform.position.x, 0.5f, 3f);
+		player.transform.position = boss.transform.position + new Vector3(3, 0, 0);
+		Host.Frame();
+		Assert.True(boss.GetComponent<Animator>().GetBool("AttackFire"));
+		Assert.Equal("particle", follow.Fire.renderer.sortingLayerName);
+		player.transform.position = boss.transform.position + new Vector3(1, 0, 0);
+		Host.Run(2.1f);
+		Assert.False(boss.GetComponent<Animator>().GetBool("AttackFire"));
+		Assert.True(boss.GetComponent<Animator>().GetBool("Attack"));
+		Host.Run(14f);
+		Assert.Single(GameObject.FindGameObjectsWithTag("grenade"));
+	}
+
+	[Fact]
+	public void PathWalkersAndDriftersMoveWithinTheirWay()
+	{
+		EnemyHealth walker = Enemy<EnemyHealth>("walker");
+		AIMoving moving = walker.gameObject.AddComponent<AIMoving>();
+		moving.path = new[] { Target("point", 4).transform, Target("point", 4).transform };
+		HumanAIMove drifter = Make("Drifter").AddComponent<HumanAIMove>();
+		drifter.moveSpeed = 20;
+		Host.Run(4.9f);
+		Assert.Equal(Vector3.zero, drifter.transform.position);
+		Assert.InRange(walker.transform.position.x, 2f, 4f);
+		Host.Run(20f);
+		Assert.InRange(drifter.transform.position.x, -7.5f, 7.5f);
+		Assert.InRange(drifter.transform.position.y, -5.5f, 5.5f);
+		Assert.NotEqual(Vector3.zero, drifter.transform.position);
+	}
 }
