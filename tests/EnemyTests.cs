@@ -426,4 +426,240 @@ public class EnemyTests : EngineTest
 		Assert.InRange(drifter.transform.position.y, -5.5f, 5.5f);
 		Assert.NotEqual(Vector3.zero, drifter.transform.position);
 	}
+
+	static GameObject Shot(string tag)
+	{
+		GameObject prefab = Host.Prefab(tag);
+		prefab.tag = tag;
+		prefab.AddComponent<Rigidbody2D>();
+		return prefab;
+	}
+
+	static GameObject[] Shots(string tag) { return GameObject.FindGameObjectsWithTag(tag); }
+
+	[Fact]
+	public void ContactAttacksSetTheirAnimationsOncePerContact()
+	{
+		Animator animator = Part<Animator>("Animator");
+		EnemyAttack attack = Make("Attack", null, typeof(NetworkView)).AddComponent<EnemyAttack>();
+		attack.animator = animator;
+		MeleeAttack melee = Make("Melee").AddComponent<MeleeAttack>();
+		melee.anim = animator;
+		Fart fart = Make("Fart").AddComponent<Fart>();
+		fart.anim = animator;
+		Collider2D player = Other("Player");
+		attack.SendMessage("OnTriggerStay2D", Other("Friendly"));
+		Assert.True(animator.GetBool("isWalkAttack"));
+		attack.SendMessage("OnTriggerExit2D", player);
+		Assert.False(animator.GetBool("isWalkAttack"));
+		melee.SendMessage("OnTriggerEnter2D", player);
+		Assert.True(animator.GetBool("Attack"));
+		melee.SendMessage("TurnOff", null);
+		Assert.False(animator.GetBool("Attack"));
+		fart.SendMessage("OnTriggerEnter2D", Other("monster"));
+		fart.SendMessage("OnTriggerEnter2D", player);
+		Assert.Equal(new[] { "Fart" }, Host.Triggers(animator));
+	}
+
+	[Fact]
+	public void TheJumperShootsDownOnceASecondWhileAPlayerStays()
+	{
+		Monster05Attack jumper = Make("Jumper", null, typeof(Animator)).AddComponent<Monster05Attack>();
+		jumper.animator = jumper.GetComponent<Animator>();
+		jumper.bulletDown = Shot("down");
+		jumper.transform.position = new Vector3(10, 0, 0);
+		Collider2D player = Other("Player");
+		for (int i = 0; i < 60; i++)
+		{
+			jumper.SendMessage("OnTriggerStay2D", player);
+			Host.Frame();
+		}
+		Assert.Equal(new[] { "shotup", "shotup" }, Host.Triggers(jumper.animator));
+		Assert.All(Shots("down"), s => Assert.True(s.transform.position.x > 7.9f && s.transform.position.x < 13.1f && s.transform.position.y >= 10f && s.transform.position.y <= 16f));
+	}
+
+	[Fact]
+	public void TheGrenadeThrowerTurnsToThePlayerAndThrowsOnceInAWhile()
+	{
+		GameObject soldier = Make("SS", null, typeof(Animator));
+		soldier.AddComponent<AMonterMove>();
+		variable_isPlay state = soldier.AddComponent<variable_isPlay>();
+		state.isLeft = true;
+		Attack_ss2 thrower = Make("Collider_left", soldier).AddComponent<Attack_ss2>();
+		thrower.animator = soldier.GetComponent<Animator>();
+		thrower.grenade_ss = Shot("ssGrenade");
+		thrower.character = soldier;
+		thrower.SS = soldier;
+		Host.Frame();
+		Collider2D player = Other("Player");
+		thrower.SendMessage("OnTriggerStay2D", player);
+		thrower.SendMessage("OnTriggerStay2D", player);
+		Assert.False(state.isLeft);
+		Assert.Equal(-1f, soldier.transform.localScale.x);
+		Host.Run(0.25f);
+		Assert.Equal(0f, Shots("ssGrenade").Single().transform.rotation.eulerAngles.y);
+		Host.Run(1.2f);
+		thrower.SendMessage("OnTriggerStay2D", player);
+		Assert.Equal(2, Host.Triggers(thrower.animator).Count);
+	}
+
+	[Fact]
+	public void TheSoldierFacesThePlayerAndFiresFromItsFireGunStateTheWayItFaces()
+	{
+		GameObject soldier = Make("SS", null, typeof(Animator));
+		soldier.AddComponent<AMonterMove>();
+		variable fire = soldier.AddComponent<variable>();
+		fire.animator = soldier.GetComponent<Animator>();
+		fire.SS = soldier;
+		fire.bullet = Shot("ssBullet");
+		fire.gunPosition = soldier.transform;
+		fire.bulletSpeed = 6;
+		Attack_ss_soldier side = Make("Collider_right", soldier).AddComponent<Attack_ss_soldier>();
+		side.animator = fire.animator;
+		side.gameObjectMove = soldier;
+		Host.Frame();
+		side.SendMessage("OnTriggerStay2D", Other("Player"));
+		Assert.False(fire.isLeftFire);
+		Assert.Equal(-1f, soldier.transform.localScale.x);
+		Host.SetAnimatorState(fire.animator, "FireGun");
+		Host.Run(0.28f);
+		Assert.Empty(Shots("ssBullet"));
+		Host.Run(0.06f);
+		Assert.Equal(6f, Shots("ssBullet").Single().rigidbody2D.velocity.x);
+	}
+
+	[Fact]
+	public void GunmenFireEveryTwoSecondsWithTheirWeaponTypeAndAnimationShotsFollowTheFacing()
+	{
+		GameObject man = Make("Gunman", null, typeof(Animator));
+		GameObject body = Make("Body", man);
+		for (int i = 0; i < 5; i++)
+			Make("Part" + i, body);
+		GameObject guns = Make("Guns", body);
+		Make("Gun", guns).transform.localPosition = new Vector3(1, 0, 0);
+		Make("Pistol", guns).transform.localPosition = new Vector3(2, 0, 0);
+		man.SetActive(false);
+		HumanAIAttack gunman = man.AddComponent<HumanAIAttack>();
+		gunman.weaponType = "Pistol";
+		gunman.pistolBullet = Shot("pistolShot");
+		man.SetActive(true);
+		Host.Run(4.1f);
+		GameObject[] shots = Shots("pistolShot");
+		Assert.Equal(3, shots.Length);
+		Assert.All(shots, shot => Assert.Equal(10f, shot.rigidbody2D.velocity.x));
+		Assert.Equal(new Vector3(2, 0, 0), shots[0].transform.position);
+		Assert.Equal(3, Host.Triggers(man.GetComponent<Animator>()).Count(t => t == "FirePistol"));
+
+		Network.InitializeServer(4, 25000, false);
+		GameObject tank = Make("Tank");
+		tank.transform.localScale = new Vector3(-1, 1, 1);
+		ShootFromAnim cannon = Make("Cannon", tank, typeof(NetworkView)).AddComponent<ShootFromAnim>();
+		cannon.bullet = Shot("shell");
+		cannon.gunPosition = cannon.transform;
+		cannon.parentObject = tank.transform;
+		cannon.SendMessage("Attack", null);
+		Assert.Equal(-5f, Shots("shell").Single().rigidbody2D.velocity.x);
+	}
+
+	[Fact]
+	public void RangeCollidersSetAndClearTheEnemysFlagsAndTargets()
+	{
+		Enemymove enemy = Make("Enemy").AddComponent<Enemymove>();
+		ColAttackMelee melee = Make("Melee", enemy.gameObject).AddComponent<ColAttackMelee>();
+		Col_T2Melee t2 = Make("T2", enemy.gameObject).AddComponent<Col_T2Melee>();
+		colAttackShotting shooting = Make("Shooting", enemy.gameObject).AddComponent<colAttackShotting>();
+		Host.Frame();
+		Collider2D first = Other("Player", "GameObject1");
+		Collider2D third = Other("Player", "GameObject3");
+		Collider2D soda = Other("Soda", "GameObject");
+		melee.SendMessage("OnTriggerEnter2D", soda);
+		Assert.False(enemy.isInMeling);
+		melee.SendMessage("OnTriggerEnter2D", first);
+		melee.SendMessage("OnTriggerStay2D", third);
+		Assert.True(enemy.isInMeling);
+		Assert.Same(first.gameObject, enemy.playerAttack);
+		Assert.Same(third.gameObject, enemy.playerAttack1);
+		melee.SendMessage("OnTriggerExit2D", first);
+		Assert.False(enemy.isInMeling);
+		Assert.Null(enemy.playerAttack);
+
+		t2.SendMessage("OnTriggerEnter2D", soda);
+		Assert.True(enemy.IsT2_Melee);
+		t2.SendMessage("OnTriggerExit2D", first);
+		Assert.False(enemy.IsT2_Melee);
+
+		shooting.SendMessage("OnTriggerEnter2D", soda);
+		Assert.True(enemy.Isshoot);
+		shooting.SendMessage("OnTriggerExit2D", soda);
+		Assert.True(enemy.Isshoot);
+		shooting.SendMessage("OnTriggerExit2D", third);
+		Assert.False(enemy.Isshoot);
+		Assert.Null(enemy.playerAttack1);
+	}
+
+	static GameObject Bullet<T>(float lifeTime) where T : MonoBehaviour
+	{
+		GameObject prefab = Shot("round");
+		prefab.AddComponent<T>();
+		typeof(T).GetField("lifeTime").SetValue(prefab.GetComponent<T>(), lifeTime);
+		return prefab;
+	}
+
+	[Fact]
+	public void BulletsGoBackToThePoolAfterTheirLifetimeFromEachEnableAndAreReused()
+	{
+		GameObject prefab = Bullet<Bullet>(0.5f);
+		Host.Run(1f);
+		GameObject bullet = Spawner.Spawn(prefab, Vector3.zero, Quaternion.identity);
+		Host.Run(0.45f);
+		Assert.True(bullet.activeSelf);
+		Host.Run(0.1f);
+		Assert.False(bullet.activeSelf);
+		Host.Run(1f);
+		Assert.Same(bullet, Spawner.Spawn(prefab, Vector3.one, Quaternion.identity));
+		Assert.Equal(Vector3.one, bullet.transform.position);
+		Host.Run(0.45f);
+		Assert.True(bullet.activeSelf);
+		bullet.SendMessage("OnTriggerEnter2D", Other("wall"));
+		Host.Run(0.04f);
+		Assert.False(bullet.activeSelf);
+	}
+
+	[Fact]
+	public void EnemyAndSniperBulletsStopAtTheirOwnTargets()
+	{
+		GameObject enemyBullet = Spawner.Spawn(Bullet<EnemyBullet>(5f), Vector3.zero, Quaternion.identity);
+		GameObject sniperBullet = Spawner.Spawn(Bullet<SniperBullet>(5f), Vector3.zero, Quaternion.identity);
+		Collider2D player = Other("Player");
+		enemyBullet.SendMessage("OnTriggerEnter2D", player);
+		sniperBullet.SendMessage("OnTriggerEnter2D", player);
+		Host.Run(0.04f);
+		Assert.False(enemyBullet.activeSelf);
+		Assert.True(sniperBullet.activeSelf);
+		sniperBullet.SendMessage("OnTriggerEnter2D", Other("wall"));
+		Host.Run(0.04f);
+		Assert.False(sniperBullet.activeSelf);
+	}
+
+	class TimedBulletBoss : BulletBoss
+	{
+		public int died;
+		void Die() { died++; }
+	}
+
+	[Fact]
+	public void ABossBulletRelaunchesAlongItsUpOnEveryEnableAndItsPendingCallIsCancelledWhenReturned()
+	{
+		GameObject prefab = Shot("bossShot");
+		prefab.AddComponent<TimedBulletBoss>();
+		GameObject shot = Spawner.Spawn(prefab, Vector3.zero, Quaternion.Euler(0, 0, 90));
+		Assert.Equal(-10f, shot.rigidbody2D.velocity.x, 3);
+		TimedBulletBoss boss = shot.GetComponent<TimedBulletBoss>();
+		boss.Invoke("Die", 0.5f);
+		Spawner.Destroy(shot);
+		Host.Run(1f);
+		Assert.Equal(0, boss.died);
+		Assert.Same(shot, Spawner.Spawn(prefab, Vector3.zero, Quaternion.identity));
+		Assert.Equal(10f, shot.rigidbody2D.velocity.y, 3);
+	}
 }
