@@ -13,7 +13,7 @@ public class LockCamera : MonoBehaviour {
 			isActive = true;
 			CameraFollow.Instance.isMove = false;
 			CameraFollow.Instance.triggerSpawn.transform.position = new Vector3(this.transform.position.x,0,-10);
-			UnlockCamera.Instance.count = 0;
+			x.transform.GetComponent<UnlockCamera>().count = 0;
 		}
 	}
 }

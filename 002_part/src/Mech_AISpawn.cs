@@ -30,6 +30,7 @@ public class Mech_AISpawn : MonoBehaviour {
 			float time = Random.Range(5f, 7f);
 			InvokeRepeating("StandAI", time, 3.5f);
 			if(numberOfPlayer > 0 && bonusSpawn == true){
+				InvokeRepeating("SpawnBonus", time, 3.5f);
 			}
 		}
 	}
