@@ -196,4 +196,183 @@ public class SpawnerAndCameraTests : EngineTest
 		CreateAllPrefabs.Spawn("Tank", Vector3.zero, Quaternion.identity);
 		Assert.Equal(new[] { true, false, true }, entries.Select(e => e.activeSelf));
 	}
+
+	[Fact]
+	public void TheBonusSpawnerIsOffBelowTwoPlayersAndTheServerSpawnsItsEnemies()
+	{
+		Network.InitializeServer(4, 25000, false);
+		StaticClass.numberOfPlayer = 2;
+		SpawnBonus bonus = Make("Bonus").AddComponent<SpawnBonus>();
+		bonus.Enemy = new[] { Prefab("a") };
+		bonus.size = 2;
+		bonus.timeDelay = 1f;
+		Host.Run(3f);
+		Assert.True(bonus.enabled);
+		Assert.Equal(2, Spawned().Length);
+	}
+
+	static SV_TimeController Waves()
+	{
+		Make("Network").AddComponent<NetworkConnection>();
+		SV_TimeController waves = Make("Waves").AddComponent<SV_TimeController>();
+		waves.objEnemy = Prefab("a");
+		waves.objEnemy1 = Prefab("b");
+		waves.objEnemy2 = Prefab("c");
+		waves.objBoss = Prefab("boss");
+		waves.warning = Make("Warning");
+		waves.warning.SetActive(false);
+		return waves;
+	}
+
+	static void ClearWave()
+	{
+		foreach (GameObject m in Spawned())
+			Object.Destroy(m);
+	}
+
+	[Fact]
+	public void EachClearedWaveIsAnnouncedAndFollowedThreeSecondsLaterByABiggerOne()
+	{
+		SV_TimeController waves = Waves();
+		Host.Run(5.1f);
+		Assert.True(waves.warning.activeSelf);
+		Assert.Equal(new[] { "Wave :1" }, Host.GuiLabels);
+		Host.Run(3f);
+		Assert.False(waves.warning.activeSelf);
+		Assert.Equal(2, Spawned().Length);
+		Assert.All(Spawned(), m => Assert.True(m.transform.position.x <= -10f || m.transform.position.x >= 15f));
+		Host.Run(10f);
+		Assert.Equal(2, Spawned().Length);
+		for (int wave = 3; wave <= 5; wave++)
+		{
+			ClearWave();
+			Host.Run(10f);
+		}
+		Assert.Equal("boss(Clone)", Spawned().Single().name);
+		Assert.Equal(new[] { "Wave :4" }, Host.GuiLabels);
+	}
+
+	[Fact]
+	public void TheThirtiethWaveEndsTheMission()
+	{
+		SV_TimeController waves = Waves();
+		for (int wave = 2; wave < 30; wave++)
+		{
+			ClearWave();
+			Host.Run(10f);
+		}
+		Assert.Equal("", Application.loadedLevelName);
+		ClearWave();
+		Host.Run(10f);
+		Assert.Equal("EndMission", Application.loadedLevelName);
+	}
+
+	static GameObject OwnedPlayer(float x, float y, bool mine = true)
+	{
+		GameObject player = Make("Player", null, typeof(NetworkView));
+		player.tag = "Player";
+		player.transform.position = new Vector3(x, y, 0);
+		if (!mine)
+			Host.SetRemote(player.networkView);
+		return player;
+	}
+
+	[Fact]
+	public void TheCameraEasesTowardTheFirstPlayerWithinItsHeightAndIsPinnedWhileLocked()
+	{
+		OwnedPlayer(8, 5);
+		CameraFollow camera = Camera();
+		Host.Run(3f);
+		Assert.Equal(new Vector3(8, 3, -10), camera.transform.position);
+		Assert.Equal(new Vector3(-4, 0, 0), camera.collLeft.transform.localPosition);
+		Assert.Equal(new Vector3(13, 0, 0), camera.collRight.transform.localPosition);
+		Assert.Equal(new Vector3(8, 3.3f, 0), camera.collTop.transform.localPosition);
+
+		Network.InitializeServer(4, 25000, false);
+		SetStatic(typeof(UnlockCamera), "Instance", null);
+		UnlockCamera unlock = Make("Unlock").AddComponent<UnlockCamera>();
+		unlock.max = 2;
+		LockCamera lockZone = Make("Lock").AddComponent<LockCamera>();
+		lockZone.x = unlock.transform;
+		lockZone.transform.position = new Vector3(2, 0, 0);
+		lockZone.SendMessage("OnTriggerEnter2D", Player());
+		Assert.True(unlock.enabled);
+		Host.Run(3f);
+		Assert.Equal(2f, camera.transform.position.x, 3);
+		unlock.IncreaseEnemyDie();
+		Assert.False(camera.isMove);
+		unlock.IncreaseEnemyDie();
+		Assert.True(camera.isMove);
+		Assert.False(unlock.enabled);
+
+		new GameObject("Tank").tag = "Tank";
+		TurnOnCollision tankZone = Make("TankZone").AddComponent<TurnOnCollision>();
+		tankZone.transform.position = new Vector3(9, 0, 0);
+		tankZone.SendMessage("OnTriggerEnter2D", GameObject.Find("Tank").AddComponent<Collider2D>());
+		Assert.False(camera.isMove);
+		Assert.Equal(6f, camera.triggerSpawn.transform.position.x);
+	}
+
+	static T Follower<T>() where T : MonoBehaviour
+	{
+		T camera = Make("Camera").AddComponent<T>();
+		dynamic d = camera;
+		d.collTop = Make("Top");
+		d.collBot = Make("Bot");
+		return camera;
+	}
+
+	[Fact]
+	public void AClientCameraJumpsToTheHostThenFollowsItsOwnPlayer()
+	{
+		HostData game;
+		Network.InitializeServer(4, 25000, false);
+		MasterServer.RegisterHost("TestServer", "game", "");
+		Network.Disconnect(200);
+		MasterServer.RequestHostList("TestServer");
+		game = MasterServer.PollHostList()[0];
+		Network.Connect(game, "");
+		GameObject host = OwnedPlayer(-20, 1, mine: false);
+		GameObject mine = OwnedPlayer(15, 2);
+		CameraFollowPlayer camera = Follower<CameraFollowPlayer>();
+		Host.Run(0.55f);
+		Assert.Equal(new Vector3(-20, 1, -10), camera.transform.position);
+		Host.Run(0.5f);
+		Assert.Same(mine, camera.players);
+		Host.Run(3f);
+		Assert.Equal(new Vector3(15, 2, -10), camera.transform.position);
+		camera.players = host;
+		camera.PlayerDie();
+		Host.Run(1.1f);
+		Assert.Same(mine, camera.players);
+	}
+
+	[Fact]
+	public void TheSingleCamerasKeepWithinTheirBoundsOrEaseToTheirTarget()
+	{
+		OwnedPlayer(15, -2);
+		CameraFollowSingle single = Follower<CameraFollowSingle>();
+		CameraSingle fixedCamera = Follower<CameraSingle>();
+		fixedCamera.collLeft = Make("Left");
+		fixedCamera.collRight = Make("Right");
+		fixedCamera.isMove = true;
+		Host.Frame();
+		fixedCamera.ObjectCamera(GameObject.FindGameObjectsWithTag("Player"));
+		Host.Run(3f);
+		Assert.Equal(new Vector3(11, 0, -10), single.transform.position);
+		Assert.Equal(new Vector3(15, 0, -10), fixedCamera.transform.position);
+	}
+
+	[Fact]
+	public void ChooseCameraSwitchesItsFirstChildOn()
+	{
+		GameObject chooser = Make("Chooser");
+		GameObject first = Make("First", chooser);
+		first.SetActive(false);
+		Make("Second", chooser).SetActive(false);
+		chooser.AddComponent<ChooseCamera>();
+		Host.Frame();
+		Assert.True(first.activeSelf);
+		Assert.False(chooser.transform.GetChild(1).gameObject.activeSelf);
+	}
 }
