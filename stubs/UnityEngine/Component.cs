@@ -25,7 +25,6 @@ namespace UnityEngine
 
 		public bool CompareTag(string tag) { return go.CompareTag(tag); }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
@@ -88,15 +87,13 @@ namespace UnityEngine
 		internal bool done;
 	}
 
-	public class YieldInstruction { }
-
-	public sealed class WaitForSeconds : YieldInstruction
+	public sealed class WaitForSeconds
 	{
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
+	public sealed class WaitForEndOfFrame { }
 
 	public class Transform : Component, IEnumerable
 	{

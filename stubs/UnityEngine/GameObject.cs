@@ -14,8 +14,6 @@ namespace UnityEngine
 		internal bool keptOnLoad;
 		string tagValue = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) : this(name, true) { }
 
 		internal GameObject(string name, bool inScene)

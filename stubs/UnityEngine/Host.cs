@@ -111,8 +111,6 @@ namespace UnityEngine
 		public static void PlayerConnected() { Engine.Broadcast("OnPlayerConnected"); }
 		public static void PlayerDisconnected() { Engine.Broadcast("OnPlayerDisconnected"); }
 		public static string JoinedGame { get { return Network.joined; } }
-		public static int BufferedRpcs(NetworkView view) { return Network.buffered.Count(b => b.view.id == view.viewID.id); }
-
 		// What another peer's copy of a view receives: the calls buffered by this one, run there.
 		public static void DeliverBuffered(NetworkView from, NetworkView copy)
 		{
