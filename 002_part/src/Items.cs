@@ -50,6 +50,12 @@ public class Items{
 		
 	}
 	/// <summary>
+	/// Without a country: country 0, which DataShop.GetByCountryAndType reads as any country.
+	/// </summary>
+	public Items(int id,string name,string path,string Icon,string hover,string description,int damage,int  currentBullet,int totalBulet,int attackSpeed,string weaponShootAnimation,float time,string type,string Category,string Tag,float price,int level)
+		: this(id,name,path,Icon,hover,description,damage,currentBullet,totalBulet,attackSpeed,weaponShootAnimation,time,type,Category,Tag,price,level,0){
+	}
+	/// <summary>
 	/// Initializes a new instance of the <see cref="Items"/> class.
 	/// </summary>
 	/// <param name="id">Identifier.</param>
@@ -70,12 +76,6 @@ public class Items{
 	/// <param name="price">Price.</param>
 	/// <param name="level">Level.</param>
 	/// <param name="country">Country.</param>
-	/// <summary>
-	/// Without a country: country 0, which DataShop.GetByCountryAndType reads as any country.
-	/// </summary>
-	public Items(int id,string name,string path,string Icon,string hover,string description,int damage,int  currentBullet,int totalBulet,int attackSpeed,string weaponShootAnimation,float time,string type,string Category,string Tag,float price,int level)
-		: this(id,name,path,Icon,hover,description,damage,currentBullet,totalBulet,attackSpeed,weaponShootAnimation,time,type,Category,Tag,price,level,0){
-	}
 	public Items(int id,string name,string path,string Icon,string hover,string description,int damage,int  currentBullet,int totalBulet,int attackSpeed,string weaponShootAnimation,float time,string type,string Category,string Tag,float price,int level,int country){
 		// Copies each argument straight into its field. weaponType and itemModel are not set here.
 		this.itemId=id;

@@ -47,17 +47,7 @@ namespace UnityEngine
 			go.keptOnLoad = true;
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			return Clone(original, null, null);
-		}
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Clone(original, position, rotation);
-		}
-
-		static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
 			if (original == null)
 				throw new ArgumentException("The Object you want to instantiate is null.");
@@ -68,10 +58,8 @@ namespace UnityEngine
 			foreach (KeyValuePair<Object, Object> pair in map)
 				if (pair.Key is Component)
 					CopyFields((Component)pair.Key, (Component)pair.Value, map);
-			if (position.HasValue)
-				copy.transform.position = position.Value;
-			if (rotation.HasValue)
-				copy.transform.rotation = rotation.Value;
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			copy.EnterScene();
 			return map[original];
 		}
@@ -144,6 +132,8 @@ namespace UnityEngine
 
 		static object CopyValue(object value, Dictionary<Object, Object> map)
 		{
+			if (value is Material)
+				return new Material { color = ((Material)value).color };
 			Object o = value as Object;
 			if ((object)o != null)
 				return map.TryGetValue(o, out Object mapped) ? mapped : o;
@@ -155,8 +145,6 @@ namespace UnityEngine
 					c.SetValue(CopyValue(c.GetValue(i), map), i);
 				return c;
 			}
-			if (value is Material)
-				return new Material { color = ((Material)value).color };
 			if (value is System.Collections.IDictionary || value is System.Collections.IList)
 				return Activator.CreateInstance(value.GetType(), value);
 			return value;
