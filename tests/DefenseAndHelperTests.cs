@@ -7,15 +7,6 @@ using Xunit;
 // object helpers.
 public class DefenseAndHelperTests : EngineTest
 {
-	static void Stay(Component target, Collider2D other, float seconds)
-	{
-		for (int i = 0; i < Mathf.RoundToInt(seconds / Host.Step); i++)
-		{
-			target.SendMessage("OnTriggerStay2D", other);
-			Host.Frame();
-		}
-	}
-
 	static TimeCountDown Clock(float seconds)
 	{
 		TimeCountDown clock = Make("Clock").AddComponent<TimeCountDown>();
@@ -149,7 +140,7 @@ public class DefenseAndHelperTests : EngineTest
 		friends.maxEnergy = 50;
 		friends.showPressButton = Make("Press");
 		friends.showPressButton.SetActive(false);
-		friends.monsterType = new[] { "small", "medium", "big" }.Select(n => { GameObject p = Host.Prefab(n); p.tag = n; return p; }).ToArray();
+		friends.monsterType = new[] { "small", "medium", "big" }.Select(n => Prefab(n, n)).ToArray();
 		Host.Frame();
 		return friends;
 	}
@@ -178,15 +169,15 @@ public class DefenseAndHelperTests : EngineTest
 		GetFriendly friends = Friends();
 		friends.energy = 15;
 		Host.Tap(KeyCode.R);
-		Assert.Equal(2, GameObject.FindGameObjectsWithTag("small").Length);
+		Assert.Equal(2, Tagged("small").Length);
 		Assert.Equal(-5f, friends.energy);
 		Assert.False(friends.showPressButton.activeSelf);
 		friends.energy = 25;
 		friends.GetMonster();
-		Assert.Equal(2, GameObject.FindGameObjectsWithTag("medium").Length);
+		Assert.Equal(2, Tagged("medium").Length);
 		friends.energy = 45;
 		friends.GetMonster();
-		Assert.Equal(2, GameObject.FindGameObjectsWithTag("big").Length);
+		Assert.Equal(2, Tagged("big").Length);
 		Assert.Equal(5f, friends.energy);
 	}
 
@@ -199,8 +190,7 @@ public class DefenseAndHelperTests : EngineTest
 		launcher.showPressButton = Make("Show");
 		launcher.pressButton.SetActive(false);
 		launcher.showPressButton.SetActive(false);
-		launcher.Rocket = Host.Prefab("Rocket");
-		launcher.Rocket.tag = "rocket";
+		launcher.Rocket = Prefab("Rocket", "rocket");
 		Host.Hold(KeyCode.W);
 		Host.Hold(KeyCode.D);
 		Host.Run(3f);
@@ -209,13 +199,13 @@ public class DefenseAndHelperTests : EngineTest
 		Assert.InRange(launcher.transform.position.y, 4f, 4.1f);
 		Assert.InRange(launcher.transform.position.x, 7f, 7.1f);
 		Host.Tap(KeyCode.J);
-		Assert.Empty(GameObject.FindGameObjectsWithTag("rocket"));
+		Assert.Empty(Tagged("rocket"));
 		Host.Run(7f);
 		Assert.True(launcher.pressButton.activeSelf && launcher.showPressButton.activeSelf);
 		Assert.Equal(10f, launcher.sldPower.value, 1);
 		Host.Tap(KeyCode.J);
 		Host.Tap(KeyCode.J);
-		Assert.Single(GameObject.FindGameObjectsWithTag("rocket"));
+		Assert.Single(Tagged("rocket"));
 		Assert.False(launcher.pressButton.activeSelf || launcher.showPressButton.activeSelf);
 		Assert.True(launcher.Energy < 0.1f);
 	}

@@ -19,8 +19,7 @@ public class EnemyTests : EngineTest
 		enemy.BloodEnemy1_2 = Part<ParticleEmitter>("Blood2", go);
 		enemy.enemyDeadClip = new[] { Host.Asset<AudioClip>("dead") };
 		enemy.enemyHurtClip = new[] { Host.Asset<AudioClip>("hurt") };
-		enemy.item = Host.Prefab("Item");
-		enemy.item.tag = "item";
+		enemy.item = Prefab("Item", "item");
 		if (set != null)
 			set(enemy);
 		go.SetActive(true);
@@ -39,10 +38,7 @@ public class EnemyTests : EngineTest
 
 	static GameObject PooledBullet(string tag)
 	{
-		GameObject prefab = Host.Prefab(tag);
-		prefab.tag = tag;
-		prefab.AddComponent<Collider2D>();
-		return Spawner.Spawn(prefab, Vector3.zero, Quaternion.identity);
+		return Spawner.Spawn(Prefab(tag, tag, typeof(Collider2D)), Vector3.zero, Quaternion.identity);
 	}
 
 	[Fact]
@@ -93,7 +89,7 @@ public class EnemyTests : EngineTest
 		for (int i = 0; i < 200; i++)
 			Enemy<EnemyHealth>("enemy1", e => e.mau = 0);
 		Host.Frame();
-		Assert.InRange(GameObject.FindGameObjectsWithTag("item").Length, 10, 30);
+		Assert.InRange(Tagged("item").Length, 10, 30);
 
 		Host.Reset();
 		Application.LoadLevel("MonsterControl");
@@ -105,7 +101,7 @@ public class EnemyTests : EngineTest
 		Host.Frame();
 		for (int i = 0; i < 20; i++)
 			Enemy<EnemyHealth>("enemy1", e => e.mau = 0);
-		Assert.Empty(GameObject.FindGameObjectsWithTag("item"));
+		Assert.Empty(Tagged("item"));
 		Assert.Equal(100f, friends.energy);
 	}
 
@@ -151,21 +147,19 @@ public class EnemyTests : EngineTest
 	{
 		BunkerShooting bunker = Enemy<BunkerShooting>("Bunker", b =>
 		{
-			b.bullet = Host.Prefab("shot");
-			b.bullet.tag = "shot";
-			b.bullet.AddComponent<Rigidbody2D>();
+			b.bullet = Shot("shot");
 			b.gunPosition = b.transform;
 			b.bulletSpeed = 8;
 		});
 		Host.Run(2.45f);
-		GameObject[] shots = GameObject.FindGameObjectsWithTag("shot");
+		GameObject[] shots = Tagged("shot");
 		Assert.Single(shots);
 		Assert.Equal(-8f, shots[0].rigidbody2D.velocity.x);
 		Host.Run(0.1f);
-		Assert.Equal(2, GameObject.FindGameObjectsWithTag("shot").Length);
+		Assert.Equal(2, Tagged("shot").Length);
 		bunker.isDie = true;
 		Host.Run(5f);
-		Assert.Equal(2, GameObject.FindGameObjectsWithTag("shot").Length);
+		Assert.Equal(2, Tagged("shot").Length);
 	}
 
 	[Fact]
@@ -177,9 +171,7 @@ public class EnemyTests : EngineTest
 			c.anim = c.animator;
 			c.targetPos = Make("Target").transform;
 			c.targetPos.position = new Vector3(-10, 0, 0);
-			c.bullet = Host.Prefab("shot");
-			c.bullet.tag = "shot";
-			c.bullet.AddComponent<Rigidbody2D>();
+			c.bullet = Shot("shot");
 			c.gunPosition = c.transform;
 		});
 		Host.Run(5.9f);
@@ -189,7 +181,7 @@ public class EnemyTests : EngineTest
 		Host.Run(4f);
 		Assert.Equal(new Vector3(-10, 0, 0), car.transform.position);
 		car.SendMessage("Shoot", null);
-		Assert.Equal(-5f, GameObject.FindGameObjectsWithTag("shot").Single().rigidbody2D.velocity.x);
+		Assert.Equal(-5f, Tagged("shot").Single().rigidbody2D.velocity.x);
 	}
 
 	static T Monster<T>(string name) where T : Monstermove
@@ -204,8 +196,7 @@ public class EnemyTests : EngineTest
 		d.fireHurt = Part<ParticleEmitter>("Fire", go);
 		d.enemyDeadClip = new[] { Host.Asset<AudioClip>("dead") };
 		d.enemyHurtClip = new[] { Host.Asset<AudioClip>("hurt") };
-		d.dieGasAnimation = Host.Prefab("gas");
-		d.dieGasAnimation.tag = "gas";
+		d.dieGasAnimation = Prefab("gas", "gas");
 		go.SetActive(true);
 		Host.Frame();
 		return monster;
@@ -268,12 +259,12 @@ public class EnemyTests : EngineTest
 			Assert.True(m.fireHurt.emit);
 		}
 		Host.Frame();
-		GameObject[] effects = GameObject.FindGameObjectsWithTag("gas");
+		GameObject[] effects = Tagged("gas");
 		Assert.Equal(new[] { 1f, -1f }, effects.Select(e => e.transform.localScale.x));
 		Assert.True(facing.isDie && mirrored.isDie);
 		Assert.Equal(Vector3.zero, mirrored.transform.localScale);
 		Host.Run(6.1f);
-		Assert.Empty(GameObject.FindGameObjectsWithTag("gas"));
+		Assert.Empty(Tagged("gas"));
 		Assert.True(facing != null);
 	}
 
@@ -350,7 +341,7 @@ public class EnemyTests : EngineTest
 		Assert.Equal(-1f, friend.transform.localScale.x);
 
 		float distance;
-		GameObject nearest = enermy.NearestPlayer(GameObject.FindGameObjectsWithTag("Player"), out distance);
+		GameObject nearest = enermy.NearestPlayer(Tagged("Player"), out distance);
 		Assert.Equal(6f, distance);
 		enermy.ChasePlayer(nearest, distance);
 		Assert.Equal(6f * 0.02f / 6f, enermy.transform.position.x, 4);
@@ -369,8 +360,7 @@ public class EnemyTests : EngineTest
 		boss.SetActive(false);
 		BossChasing chase = boss.AddComponent<BossChasing>();
 		chase.Fart = Make("Fart", boss);
-		chase.a = Host.Prefab("drop");
-		chase.a.tag = "drop";
+		chase.a = Prefab("drop", "drop");
 		chase.anim = boss.GetComponent<Animator>();
 		boss.AddComponent<EnemyHealth>().animator = chase.anim;
 		boss.SetActive(true);
@@ -392,8 +382,7 @@ public class EnemyTests : EngineTest
 		boss.SetActive(false);
 		BossFollow follow = boss.AddComponent<BossFollow>();
 		follow.Fire = Make("Fire", boss, typeof(ParticleEmitter), typeof(Renderer)).GetComponent<ParticleEmitter>();
-		follow.grenade = Host.Prefab("grenade");
-		follow.grenade.tag = "grenade";
+		follow.grenade = Prefab("grenade", "grenade");
 		boss.AddComponent<EnemyHealth>().animator = boss.GetComponent<Animator>();
 		boss.SetActive(true);
 		Host.Run(1f);
@@ -407,7 +396,7 @@ public class EnemyTests : EngineTest
 		Assert.False(boss.GetComponent<Animator>().GetBool("AttackFire"));
 		Assert.True(boss.GetComponent<Animator>().GetBool("Attack"));
 		Host.Run(14f);
-		Assert.Single(GameObject.FindGameObjectsWithTag("grenade"));
+		Assert.Single(Tagged("grenade"));
 	}
 
 	[Fact]
@@ -427,15 +416,7 @@ public class EnemyTests : EngineTest
 		Assert.NotEqual(Vector3.zero, drifter.transform.position);
 	}
 
-	static GameObject Shot(string tag)
-	{
-		GameObject prefab = Host.Prefab(tag);
-		prefab.tag = tag;
-		prefab.AddComponent<Rigidbody2D>();
-		return prefab;
-	}
-
-	static GameObject[] Shots(string tag) { return GameObject.FindGameObjectsWithTag(tag); }
+	static GameObject Shot(string tag) { return Prefab(tag, tag, typeof(Rigidbody2D)); }
 
 	[Fact]
 	public void ContactAttacksSetTheirAnimationsOncePerContact()
@@ -475,7 +456,7 @@ public class EnemyTests : EngineTest
 			Host.Frame();
 		}
 		Assert.Equal(new[] { "shotup", "shotup" }, Host.Triggers(jumper.animator));
-		Assert.All(Shots("down"), s => Assert.True(s.transform.position.x > 7.9f && s.transform.position.x < 13.1f && s.transform.position.y >= 10f && s.transform.position.y <= 16f));
+		Assert.All(Tagged("down"), s => Assert.True(s.transform.position.x > 7.9f && s.transform.position.x < 13.1f && s.transform.position.y >= 10f && s.transform.position.y <= 16f));
 	}
 
 	[Fact]
@@ -497,7 +478,7 @@ public class EnemyTests : EngineTest
 		Assert.False(state.isLeft);
 		Assert.Equal(-1f, soldier.transform.localScale.x);
 		Host.Run(0.25f);
-		Assert.Equal(0f, Shots("ssGrenade").Single().transform.rotation.eulerAngles.y);
+		Assert.Equal(0f, Tagged("ssGrenade").Single().transform.rotation.eulerAngles.y);
 		Host.Run(1.2f);
 		thrower.SendMessage("OnTriggerStay2D", player);
 		Assert.Equal(2, Host.Triggers(thrower.animator).Count);
@@ -523,9 +504,9 @@ public class EnemyTests : EngineTest
 		Assert.Equal(-1f, soldier.transform.localScale.x);
 		Host.SetAnimatorState(fire.animator, "FireGun");
 		Host.Run(0.28f);
-		Assert.Empty(Shots("ssBullet"));
+		Assert.Empty(Tagged("ssBullet"));
 		Host.Run(0.06f);
-		Assert.Equal(6f, Shots("ssBullet").Single().rigidbody2D.velocity.x);
+		Assert.Equal(6f, Tagged("ssBullet").Single().rigidbody2D.velocity.x);
 	}
 
 	[Fact]
@@ -544,7 +525,7 @@ public class EnemyTests : EngineTest
 		gunman.pistolBullet = Shot("pistolShot");
 		man.SetActive(true);
 		Host.Run(4.1f);
-		GameObject[] shots = Shots("pistolShot");
+		GameObject[] shots = Tagged("pistolShot");
 		Assert.Equal(3, shots.Length);
 		Assert.All(shots, shot => Assert.Equal(10f, shot.rigidbody2D.velocity.x));
 		Assert.Equal(new Vector3(2, 0, 0), shots[0].transform.position);
@@ -558,7 +539,7 @@ public class EnemyTests : EngineTest
 		cannon.gunPosition = cannon.transform;
 		cannon.parentObject = tank.transform;
 		cannon.SendMessage("Attack", null);
-		Assert.Equal(-5f, Shots("shell").Single().rigidbody2D.velocity.x);
+		Assert.Equal(-5f, Tagged("shell").Single().rigidbody2D.velocity.x);
 	}
 
 	[Fact]

@@ -32,6 +32,31 @@ public abstract class EngineTest
 		return go.GetComponent<Collider2D>();
 	}
 
+	// A prefab asset with a tag to find its clones by, and the parts the scripts set on them.
+	protected static GameObject Prefab(string name, string tag, params Type[] parts)
+	{
+		GameObject prefab = Host.Prefab(name);
+		prefab.tag = tag;
+		foreach (Type part in parts)
+			prefab.AddComponent(part);
+		return prefab;
+	}
+
+	protected static GameObject[] Tagged(string tag)
+	{
+		return GameObject.FindGameObjectsWithTag(tag);
+	}
+
+	// A contact that lasts, reported on every step.
+	protected static void Stay(Component target, Collider2D other, float seconds)
+	{
+		for (int i = 0; i < Mathf.RoundToInt(seconds / Host.Step); i++)
+		{
+			target.SendMessage("OnTriggerStay2D", other);
+			Host.Frame();
+		}
+	}
+
 	// Sets a project class's static field back, as a fresh start of the game would have it.
 	protected static void SetStatic(Type type, string field, object value)
 	{

@@ -163,7 +163,7 @@ public class NetworkGameTests : EngineTest
 	{
 		EnemySpawnRandomNetwork spawner = Make("Spawner").AddComponent<EnemySpawnRandomNetwork>();
 		spawner.enabled = false;
-		spawner.Enemy = new[] { Host.Prefab("enemy1") };
+		spawner.Enemy = new[] { Prefab("enemy1", "monster") };
 		spawner.size = 1;
 		Make("Loading").AddComponent<ManagerLoading>().x = spawner.gameObject;
 		return spawner;

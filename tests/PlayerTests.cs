@@ -138,10 +138,7 @@ public class PlayerTests : EngineTest
 		gun.animatorMech = Part<Animator>("MechAnimator", soldier.gameObject);
 		foreach (string name in new[] { "bullet", "pistolBullet", "sniperBullet", "grenade", "shells", "rocketMech" })
 		{
-			GameObject prefab = Host.Prefab(name);
-			prefab.tag = name;
-			prefab.AddComponent<Rigidbody2D>();
-			typeof(Mech_Gun).GetField(name).SetValue(gun, prefab);
+			typeof(Mech_Gun).GetField(name).SetValue(gun, Prefab(name, name, typeof(Rigidbody2D)));
 		}
 		gun.muzzleFlash = Make("Flash", body);
 		gun.muzzleFlash1 = Make("Flash1", body);
@@ -153,8 +150,6 @@ public class PlayerTests : EngineTest
 		Host.Frame();
 		return gun;
 	}
-
-	static GameObject[] Spawned(string tag) { return GameObject.FindGameObjectsWithTag(tag); }
 
 	[Fact]
 	public void TheEquippedWeaponsLoadWithDefaultsAndTheTextsShowTheCounts()
@@ -179,11 +174,11 @@ public class PlayerTests : EngineTest
 		Host.Run(1f);
 		Host.Release(KeyCode.J);
 		Host.Run(0.3f);
-		GameObject[] bullets = Spawned("bullet");
+		GameObject[] bullets = Tagged("bullet");
 		Assert.InRange(bullets.Length, 7, 9);
 		Assert.Equal(32 - bullets.Length, gun.currentBulet);
 		Assert.All(bullets, b => Assert.True(b.rigidbody2D.velocity.x == 30f && b.name == "bullet(Clone)"));
-		Assert.Equal(bullets.Length, Spawned("shells").Length);
+		Assert.Equal(bullets.Length, Tagged("shells").Length);
 	}
 
 	[Fact]
@@ -203,7 +198,7 @@ public class PlayerTests : EngineTest
 		Host.Hold(KeyCode.J);
 		Host.Frame();
 		Assert.True(audio.isPlaying);
-		Assert.Empty(Spawned("bullet"));
+		Assert.Empty(Tagged("bullet"));
 	}
 
 	[Fact]
@@ -216,7 +211,7 @@ public class PlayerTests : EngineTest
 		Host.Hold(KeyCode.J);
 		Host.Run(1.4f);
 		Assert.Equal(10, gun.currentBulet);
-		Assert.Empty(Spawned("bullet"));
+		Assert.Empty(Tagged("bullet"));
 		Host.Release(KeyCode.J);
 		Host.Run(0.2f);
 		Assert.Equal(32, gun.currentBulet);
@@ -241,7 +236,7 @@ public class PlayerTests : EngineTest
 		Assert.Equal(15, gun.currentBulet);
 		Assert.Equal("american_gun_pistol_default", gun.GetComponent<SpriteRenderer>().sprite.name);
 		Host.Tap(KeyCode.J);
-		GameObject shot = Spawned("pistolBullet").Single();
+		GameObject shot = Tagged("pistolBullet").Single();
 		Assert.Equal(new Vector3(1, 1, 0), shot.transform.position);
 		Assert.Equal(30f, shot.rigidbody2D.velocity.x);
 		Assert.Equal(14, gun.currentBulet);
@@ -258,7 +253,7 @@ public class PlayerTests : EngineTest
 		Mech_Gun gun = Gun();
 		Host.Hold(KeyCode.F);
 		Host.Run(1f);
-		Assert.Single(Spawned("grenade"));
+		Assert.Single(Tagged("grenade"));
 		Assert.Equal(9, gun.grenadeCount);
 		Host.Run(0.3f);
 		Assert.Equal(8, gun.grenadeCount);
@@ -267,19 +262,10 @@ public class PlayerTests : EngineTest
 		Mech_Gun mech = Gun(mech: true);
 		Host.Tap(KeyCode.F);
 		Host.Run(0.9f);
-		Assert.Empty(Spawned("rocketMech"));
+		Assert.Empty(Tagged("rocketMech"));
 		Host.Run(0.2f);
-		Assert.Single(Spawned("rocketMech"));
+		Assert.Single(Tagged("rocketMech"));
 		Assert.Equal(9, mech.grenadeCount);
-	}
-
-	static void Stay(Component target, Collider2D other, float seconds)
-	{
-		for (int i = 0; i < Mathf.RoundToInt(seconds / Host.Step); i++)
-		{
-			target.SendMessage("OnTriggerStay2D", other);
-			Host.Frame();
-		}
 	}
 
 	[Fact]
@@ -446,9 +432,7 @@ public class PlayerTests : EngineTest
 		ally.uiGameOver = Make("Over");
 		ally.uiGameOver.transform.localScale = Vector3.zero;
 		ally.bulletSpawn = Make("Spawn").transform;
-		ally.bullet = Host.Prefab("AllyBullet");
-		ally.bullet.tag = "bullet";
-		ally.bullet.AddComponent<Rigidbody2D>();
+		ally.bullet = Prefab("AllyBullet", "bullet", typeof(Rigidbody2D));
 		GameObject weapons = Make("Weapons", ally.gameObject);
 		foreach (string name in new[] { "german_gun_mp40_default", "german_gun_pistol_default", "german_gun_knife_default", "helmet" })
 			Make(name, weapons);
@@ -464,11 +448,11 @@ public class PlayerTests : EngineTest
 		Stay(ally, Other("monster"), 0.1f);
 		Assert.True(ally.animator.GetBool("Attack"));
 		ally.SendMessage("Fire", null);
-		Assert.Equal(-50f, Spawned("bullet").Single().rigidbody2D.velocity.x);
+		Assert.Equal(-50f, Tagged("bullet").Single().rigidbody2D.velocity.x);
 		Stay(ally, Other("monster"), 0.5f);
 		Host.Run(0.6f);
 		Assert.False(ally.animator.GetBool("Attack"));
-		Assert.Single(Spawned("bullet"));
+		Assert.Single(Tagged("bullet"));
 	}
 
 	[Fact]

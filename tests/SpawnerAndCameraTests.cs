@@ -5,14 +5,9 @@ using Xunit;
 // Jobs S1, S2 and C1: the spawners, the survival waves and the cameras.
 public class SpawnerAndCameraTests : EngineTest
 {
-	static GameObject Prefab(string name, string tag = "monster")
-	{
-		GameObject prefab = Host.Prefab(name);
-		prefab.tag = tag;
-		return prefab;
-	}
+	static GameObject Monster(string name) { return Prefab(name, "monster"); }
 
-	static GameObject[] Spawned(string tag = "monster") { return GameObject.FindGameObjectsWithTag(tag); }
+	static GameObject[] Spawned() { return Tagged("monster"); }
 
 	static Collider2D Player() { return Other("Player", "Player"); }
 
@@ -33,7 +28,7 @@ public class SpawnerAndCameraTests : EngineTest
 	public void TheRandomSpawnerStartsAfterThreeSecondsAndStopsAfterItsSize()
 	{
 		EnemySpawnRandom spawner = Make("Spawner").AddComponent<EnemySpawnRandom>();
-		spawner.Enemy = new[] { Prefab("a"), Prefab("b") };
+		spawner.Enemy = new[] { Monster("a"), Monster("b") };
 		spawner.size = 3;
 		spawner.timeDelay = 1f;
 		Host.Run(2.9f);
@@ -50,7 +45,7 @@ public class SpawnerAndCameraTests : EngineTest
 	public void TheNetworkSpawnerRunsOnTheServerOnlyFromItsStart()
 	{
 		EnemySpawnRandomNetwork client = Make("Client").AddComponent<EnemySpawnRandomNetwork>();
-		client.Enemy = new[] { Prefab("a") };
+		client.Enemy = new[] { Monster("a") };
 		client.size = 2;
 		Host.Run(1f);
 		Assert.Empty(Spawned());
@@ -72,7 +67,7 @@ public class SpawnerAndCameraTests : EngineTest
 		spawner.transform.position = new Vector3(20, 0, 0);
 		spawner.tranformGO = spawner.transform;
 		spawner.maxCount = 2;
-		spawner.AI = Prefab("ai");
+		spawner.AI = Monster("ai");
 		spawner.aheadAI = Prefab("scout", "scout");
 		spawner.enemy7 = Prefab("Enemy7", "enemy7");
 		Host.Frame();
@@ -80,12 +75,12 @@ public class SpawnerAndCameraTests : EngineTest
 		spawner.SendMessage("OnTriggerEnter2D", Player());
 		Assert.False(camera.isMove);
 		Assert.Equal(new Vector3(20, 0, -10), camera.triggerSpawn.transform.position);
-		Assert.Equal(35f, Spawned("scout").Single().transform.position.x);
+		Assert.Equal(35f, Tagged("scout").Single().transform.position.x);
 		Host.Run(1.1f);
 		Assert.Equal(2, Spawned().Length);
-		Assert.Empty(Spawned("enemy7"));
+		Assert.Empty(Tagged("enemy7"));
 		Host.Run(1f);
-		Assert.Equal(new Vector3(33, -2, 0), Spawned("enemy7").Single().transform.position);
+		Assert.Equal(new Vector3(33, -2, 0), Tagged("enemy7").Single().transform.position);
 		Assert.True(camera.isMove);
 		Host.Run(3f);
 		Assert.Equal(2, Spawned().Length);
@@ -98,7 +93,7 @@ public class SpawnerAndCameraTests : EngineTest
 		MonsterSpawnBoss spawner = Make("Spawner", null, typeof(NetworkView)).AddComponent<MonsterSpawnBoss>();
 		spawner.tranformGO = spawner.transform;
 		spawner.max = 1;
-		spawner.monster = new[] { Prefab("boss"), Prefab("minion", "minion") };
+		spawner.monster = new[] { Monster("boss"), Prefab("minion", "minion") };
 		Host.Run(0.9f);
 		Assert.Empty(Spawned());
 		Host.Run(0.2f);
@@ -107,7 +102,7 @@ public class SpawnerAndCameraTests : EngineTest
 		Assert.Equal(2, Spawned().Length);
 		spawner.networkView.RPC("spawnRPC", RPCMode.All, new Vector3(1, 2, 0), 1);
 		spawner.networkView.RPC("spawnRPC", RPCMode.All, Vector3.zero, 2);
-		Assert.Equal(new Vector3(1, 2, 0), Spawned("minion").Single().transform.position);
+		Assert.Equal(new Vector3(1, 2, 0), Tagged("minion").Single().transform.position);
 	}
 
 	[Fact]
@@ -117,7 +112,7 @@ public class SpawnerAndCameraTests : EngineTest
 		MonsterSpawnLeft spawner = Make("Spawner").AddComponent<MonsterSpawnLeft>();
 		spawner.transform.position = new Vector3(20, 1, 0);
 		spawner.tranformGO = spawner.transform;
-		spawner.AI = Prefab("ai");
+		spawner.AI = Monster("ai");
 		Host.Frame();
 		spawner.SendMessage("OnTriggerEnter2D", Player());
 		Assert.Equal(new Vector3(6, 1, 0), Spawned().Single().transform.position);
@@ -132,7 +127,7 @@ public class SpawnerAndCameraTests : EngineTest
 		Mech_AISpawn spawner = Make("Spawner", null, typeof(NetworkView)).AddComponent<Mech_AISpawn>();
 		spawner.transform.position = new Vector3(10, 0, 0);
 		spawner.tranformGO = spawner.transform;
-		spawner.Enemy = Enumerable.Range(0, 3).Select(i => new Mech_AISpawn.AISpawn { Object = Prefab("e" + i), position = new Vector2(i, -i) }).ToArray();
+		spawner.Enemy = Enumerable.Range(0, 3).Select(i => new Mech_AISpawn.AISpawn { Object = Monster("e" + i), position = new Vector2(i, -i) }).ToArray();
 		Host.Frame();
 		spawner.SendMessage("OnTriggerEnter2D", Player());
 		return spawner;
@@ -174,9 +169,9 @@ public class SpawnerAndCameraTests : EngineTest
 	{
 		Network.InitializeServer(4, 25000, false);
 		SpawnSphia spawner = Make("Sphia").AddComponent<SpawnSphia>();
-		spawner.objectSPawn1 = Prefab("one");
-		spawner.objectSPawn2 = Prefab("two");
-		spawner.objectSPawn3 = Prefab("three");
+		spawner.objectSPawn1 = Monster("one");
+		spawner.objectSPawn2 = Monster("two");
+		spawner.objectSPawn3 = Monster("three");
 		Host.Run(3.1f);
 		Assert.Single(Spawned());
 		Host.Run(50f);
@@ -203,7 +198,7 @@ public class SpawnerAndCameraTests : EngineTest
 		Network.InitializeServer(4, 25000, false);
 		StaticClass.numberOfPlayer = 2;
 		SpawnBonus bonus = Make("Bonus").AddComponent<SpawnBonus>();
-		bonus.Enemy = new[] { Prefab("a") };
+		bonus.Enemy = new[] { Monster("a") };
 		bonus.size = 2;
 		bonus.timeDelay = 1f;
 		Host.Run(3f);
@@ -215,10 +210,10 @@ public class SpawnerAndCameraTests : EngineTest
 	{
 		Make("Network").AddComponent<NetworkConnection>();
 		SV_TimeController waves = Make("Waves").AddComponent<SV_TimeController>();
-		waves.objEnemy = Prefab("a");
-		waves.objEnemy1 = Prefab("b");
-		waves.objEnemy2 = Prefab("c");
-		waves.objBoss = Prefab("boss");
+		waves.objEnemy = Monster("a");
+		waves.objEnemy1 = Monster("b");
+		waves.objEnemy2 = Monster("c");
+		waves.objBoss = Monster("boss");
 		waves.warning = Make("Warning");
 		waves.warning.SetActive(false);
 		return waves;
