@@ -104,9 +104,8 @@ namespace UnityEngine
 		[NonSerialized] internal readonly List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition { get { return localPositionValue; } set { localPositionValue = value; } }
-		public Quaternion localRotation { get { return localRotationValue; } set { localRotationValue = value; } }
+		internal Quaternion localRotation { get { return localRotationValue; } set { localRotationValue = value; } }
 		public Vector3 localScale { get { return localScaleValue; } set { localScaleValue = value; } }
-		public int childCount { get { return children.Count; } }
 
 		public Transform parent
 		{

@@ -275,7 +275,7 @@ namespace UnityEngine
 				build();
 			foreach (GameObject go in objects.Where(o => o.keptOnLoad).ToArray())
 				foreach (GameObject child in GameObject.Tree(go, true).ToArray())
-					child.SendMessage("OnLevelWasLoaded");
+					child.SendMessage("OnLevelWasLoaded", null);
 		}
 
 		internal static void Broadcast(string message)

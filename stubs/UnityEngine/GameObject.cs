@@ -25,11 +25,10 @@ namespace UnityEngine
 				Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return (Transform)components[0]; } }
 		public string tag { get { return tagValue; } set { tagValue = value; } }
 		public bool activeSelf { get { return activeSelfValue; } }
-		public bool activeInHierarchy { get { return activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		internal bool activeInHierarchy { get { return activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		internal bool live { get { return inScene && !destroyed && activeInHierarchy; } }
 
 		public NetworkView networkView { get { return GetComponent<NetworkView>(); } }
@@ -152,8 +151,6 @@ namespace UnityEngine
 			if (live)
 				Engine.Activate(this);
 		}
-
-		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 
 		public void SendMessage(string methodName, object value)
 		{
