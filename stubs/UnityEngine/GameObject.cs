@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -43,7 +42,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
-		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
+		internal Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
 
 		public T GetComponentInChildren<T>()
 		{
