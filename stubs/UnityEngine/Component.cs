@@ -66,13 +66,13 @@ namespace UnityEngine
 
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
 
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
-			return Engine.StartRoutine(this, (IEnumerator)Engine.Call(this, methodName, value, true), methodName);
+			return Engine.StartRoutine(this, (IEnumerator)Engine.Call(this, methodName, value, true));
 		}
 	}
 
@@ -80,7 +80,6 @@ namespace UnityEngine
 	{
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal MonoBehaviour owner;
-		internal string methodName;
 		internal int frame;
 		internal double resumeAt;
 		internal bool endOfFrame;

@@ -75,7 +75,7 @@ namespace UnityEngine
 				: p.ParameterType.IsValueType ? Activator.CreateInstance(p.ParameterType) : null).ToArray();
 			object result = Invoke(m, mb, args);
 			if (!wantRoutine && result is IEnumerator)
-				StartRoutine(mb, (IEnumerator)result, name);
+				StartRoutine(mb, (IEnumerator)result);
 			return result;
 		}
 
@@ -137,9 +137,9 @@ namespace UnityEngine
 			invokes.Add(new InvokeCall { owner = mb, method = name, due = now + time, repeat = repeat });
 		}
 
-		internal static Coroutine StartRoutine(MonoBehaviour mb, IEnumerator routine, string name)
+		internal static Coroutine StartRoutine(MonoBehaviour mb, IEnumerator routine)
 		{
-			var co = new Coroutine { owner = mb, methodName = name };
+			var co = new Coroutine { owner = mb };
 			if (routine == null)
 				return co;
 			co.stack.Push(routine);
