@@ -119,7 +119,12 @@ public class EnemyTests : EngineTest
 	[Fact]
 	public void StayingContactHurtsEveryStepAndElectricityPausesTheChase()
 	{
+		Target("Player", 6);
+		Target("Player", -3);
 		EnemyHealth enemy = Enemy<EnemyHealth>("enemy", e => e.gameObject.AddComponent<EnemyFindPlayer>());
+		EnemyFindPlayer chase = enemy.GetComponent<EnemyFindPlayer>();
+		Host.Run(1f);
+		Assert.InRange(enemy.transform.position.x, -0.6f, -0.2f);
 		foreach (string tag in new[] { "MonsterFriendly", "Electric", "FireOfPlayer" })
 		{
 			Collider2D other = Other(tag);
@@ -127,8 +132,14 @@ public class EnemyTests : EngineTest
 			enemy.SendMessage("OnTriggerStay2D", other);
 		}
 		Assert.Equal(1000 - 20 - 20 - 24, enemy.mau);
-		Assert.False(enemy.GetComponent<EnemyFindPlayer>().isActive);
+		Assert.False(chase.isActive);
 		Assert.Contains("Hurt", Host.Triggers(enemy.animator));
+		Vector3 stopped = enemy.transform.position;
+		Host.Run(0.5f);
+		chase.isActive = true;
+		enemy.isDie = true;
+		Host.Run(0.5f);
+		Assert.Equal(stopped, enemy.transform.position);
 	}
 
 	[Fact]
@@ -334,17 +345,15 @@ public class EnemyTests : EngineTest
 		FriendlyMonsterMove friend = Make("Friend").AddComponent<FriendlyMonsterMove>();
 		friend.gameObject.AddComponent<AIFindEnemy>();
 		Target("monster", -7);
+		Target("Player", 20);
 		Enermy enermy = Make("Enermy", null, typeof(NetworkView), typeof(Animator)).AddComponent<Enermy>();
+		enermy.transform.position = new Vector3(24, 0, 0);
 		Host.Run(1f);
 		Assert.InRange(health.transform.position.x, 0.5f, 1.5f);
 		Assert.InRange(friend.transform.position.x, -1.5f, -0.5f);
 		Assert.Equal(-1f, friend.transform.localScale.x);
-
-		float distance;
-		GameObject nearest = enermy.NearestPlayer(Tagged("Player"), out distance);
-		Assert.Equal(6f, distance);
-		enermy.ChasePlayer(nearest, distance);
-		Assert.Equal(6f * 0.02f / 6f, enermy.transform.position.x, 4);
+		Assert.Equal(-1f, enermy.transform.localScale.x);
+		Assert.Equal(23f, enermy.transform.position.x, 3);
 		health.isDie = true;
 		Vector3 still = health.transform.position;
 		Host.Run(0.5f);
@@ -499,7 +508,9 @@ public class EnemyTests : EngineTest
 		side.animator = fire.animator;
 		side.gameObjectMove = soldier;
 		Host.Frame();
-		side.SendMessage("OnTriggerStay2D", Other("Player"));
+		Collider2D player = Other("Player");
+		side.SendMessage("OnTriggerStay2D", player);
+		side.SendMessage("OnTriggerStay2D", player);
 		Assert.False(fire.isLeftFire);
 		Assert.Equal(-1f, soldier.transform.localScale.x);
 		Host.SetAnimatorState(fire.animator, "FireGun");
@@ -622,25 +633,20 @@ public class EnemyTests : EngineTest
 		Assert.False(sniperBullet.activeSelf);
 	}
 
-	class TimedBulletBoss : BulletBoss
-	{
-		public int died;
-		void Die() { died++; }
-	}
-
 	[Fact]
-	public void ABossBulletRelaunchesAlongItsUpOnEveryEnableAndItsPendingCallIsCancelledWhenReturned()
+	public void ABossBulletRelaunchesAlongItsUpOnEveryEnableAndGoesBackToThePoolItsLifetimeAfter()
 	{
-		GameObject prefab = Shot("bossShot");
-		prefab.AddComponent<TimedBulletBoss>();
+		GameObject prefab = Bullet<BulletBoss>(1f);
 		GameObject shot = Spawner.Spawn(prefab, Vector3.zero, Quaternion.Euler(0, 0, 90));
 		Assert.Equal(-10f, shot.rigidbody2D.velocity.x, 3);
-		TimedBulletBoss boss = shot.GetComponent<TimedBulletBoss>();
-		boss.Invoke("Die", 0.5f);
+		Host.Run(0.6f);
 		Spawner.Destroy(shot);
-		Host.Run(1f);
-		Assert.Equal(0, boss.died);
 		Assert.Same(shot, Spawner.Spawn(prefab, Vector3.zero, Quaternion.identity));
 		Assert.Equal(10f, shot.rigidbody2D.velocity.y, 3);
+		Host.Run(0.9f);
+		Assert.True(shot.activeSelf);
+		Host.Run(0.2f);
+		Assert.False(shot.activeSelf);
+		Assert.Same(shot, Spawner.Spawn(prefab, Vector3.zero, Quaternion.identity));
 	}
 }

@@ -24,6 +24,7 @@ public class Attack_ss_soldier : MonoBehaviour {
 	void Flip(){
 		// isLeftFire picks the shot direction in variable.Attack, so a flip also reverses the
 		// bullets.
+		va.isLeft = !va.isLeft;
 		va.isLeftFire = !va.isLeftFire;
 		Vector3 scale = gameObjectMove.transform.localScale;
 		scale.x *= -1;

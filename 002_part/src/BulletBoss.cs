@@ -9,6 +9,11 @@ public class BulletBoss : MonoBehaviour {
 		// Speed is applied on every enable, so pooled bullets relaunch along their current up
 		// direction.
 		rigidbody2D.velocity = transform.up.normalized*speed;
+		Invoke("Die", lifeTime);
+	}
+	
+	void Die() {
+		Spawner.Destroy(gameObject);
 	}
 			
 	void Start () {

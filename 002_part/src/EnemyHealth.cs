@@ -7,10 +7,9 @@ using System.Collections;
 /// </summary>
 [RequireComponent(typeof(AudioSource))]
 [RequireComponent(typeof(NetworkView))]
-public class EnemyHealth : MonoBehaviour {
+public class EnemyHealth : Monstermove {
 	private bool isHurtTriggerStay=false;
 	public bool isSendEx=false;
-	public int mau = 1000;                          
 	public float timeDisappear = 4;
 	/// <summary>
 	/// mau * percent is the boss bar fill; e.g. 1000 health with percent 0.001 fills it completely.
@@ -24,7 +23,6 @@ public class EnemyHealth : MonoBehaviour {
 	private GameObject player;
 	//Hieu ung chet
 	public Animator animator;
-	public bool isDie;
 	public ParticleEmitter BloodEnemy1_1;
 	public ParticleEmitter BloodEnemy1_2;
 	public AudioClip[] enemyDeadClip;		//Sound enemy dead

@@ -37,6 +37,16 @@ public class Enermy : MonoBehaviour {
 		dieParticle=gameObject.GetComponentInChildren<ParticleSystem>();
 	}
 	
+	void Update()
+	{
+		GameObject[] players = GameObject.FindGameObjectsWithTag ("Player");
+		if (players.Length > 0) {
+			float distance;
+			GameObject player = NearestPlayer (players, out distance);
+			ChasePlayer (player, distance);
+		}
+	}
+	
 	/// <summary>
 	/// isFlip and the sign of scale x must change together, or the facing checks in ChasePlayer
 	/// flip back and forth every frame.
