@@ -386,6 +386,7 @@ public class PlayerTests : EngineTest
 	public void TheMonsterPlayerMovesFlipsAttacksAndScalesHealthByDifficulty()
 	{
 		StaticClass.difficulty = "Easy";
+		PlayerPrefs.SetString("Level", "15");
 		MonsterControl monster = Monster();
 		Assert.Equal(200f, monster.currentHealth);
 		Host.Hold(KeyCode.A);
@@ -397,6 +398,9 @@ public class PlayerTests : EngineTest
 		Assert.Contains("isAttack", Host.Triggers(monster.animator));
 		Assert.True(monster.GetComponent<AudioSource>().isPlaying);
 		Assert.Same(monster.skillClip, Host.OneShots.Last());
+		MonsterControl copy = Monster(mine: false);
+		Host.DeliverBuffered(monster.networkView, copy.networkView);
+		Assert.Equal("icon_lvl_2", copy.otherPlayer.sprite.name);
 	}
 
 	[Fact]

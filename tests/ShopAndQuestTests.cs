@@ -272,6 +272,7 @@ public class ShopAndQuestTests : EngineTest
 		Host.Frame();
 		Assert.Equal("Kill 100 Purple Infection [1/1]", RowText(list, 0, 2));
 		Assert.Equal("enemy1", RowText(list, 0, 6));
+		Assert.Equal("icon_monster_tim", list.transform.GetChild(0).GetChild(1).GetComponent<Image>().sprite.name);
 		Assert.Equal(1f, list.transform.GetChild(0).GetChild(0).GetComponent<Slider>().maxValue);
 		Assert.Equal("1", list.transform.GetChild(0).GetChild(5).GetChild(1).GetComponent<Text>().text);
 		Assert.Equal(new[] { 1f, 0f, 0f }, Enumerable.Range(0, 3).Select(i => list.transform.GetChild(i).GetChild(5).localScale.x));

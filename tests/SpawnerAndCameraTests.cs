@@ -196,14 +196,18 @@ public class SpawnerAndCameraTests : EngineTest
 	public void TheBonusSpawnerIsOffBelowTwoPlayersAndTheServerSpawnsItsEnemies()
 	{
 		Network.InitializeServer(4, 25000, false);
-		StaticClass.numberOfPlayer = 2;
-		SpawnBonus bonus = Make("Bonus").AddComponent<SpawnBonus>();
-		bonus.Enemy = new[] { Monster("a") };
-		bonus.size = 2;
-		bonus.timeDelay = 1f;
-		Host.Run(3f);
-		Assert.True(bonus.enabled);
-		Assert.Equal(2, Spawned().Length);
+		GameObject enemy = Monster("a");
+		foreach (int players in new[] { 1, 3 })
+		{
+			StaticClass.numberOfPlayer = players;
+			SpawnBonus bonus = Make("Bonus").AddComponent<SpawnBonus>();
+			bonus.Enemy = new[] { enemy };
+			bonus.size = 2;
+			bonus.timeDelay = 1f;
+			Host.Run(3f);
+			Assert.Equal(players > 1, bonus.enabled);
+			Assert.Equal(players > 1 ? 2 : 0, Spawned().Length);
+		}
 	}
 
 	static SV_TimeController Waves()

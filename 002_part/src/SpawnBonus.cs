@@ -18,6 +18,7 @@ public class SpawnBonus : MonoBehaviour
         // Only games with two or more players keep this component enabled.
         if (StaticClass.numberOfPlayer < 2) {
             enabled = false;
+            return;
         }
 		if (Network.isServer)
 		{
