@@ -202,6 +202,7 @@ public class MenuAndLevelFlowTests : EngineTest
 	[Fact]
 	public void TheTimedDialogueStepsEverySixSecondsAfterFiveAndThenNavigates()
 	{
+		Host.Scene("GameStart3", () => Make("Arena").tag = "arena");
 		talkNoTimescale talk = Talk<talkNoTimescale>("a\nb\nc", t => { t.isNavigate = true; t.senceNavigation = "GameStart3"; });
 		Host.Run(4.9f);
 		Assert.Equal("a", talk.guiText.text);
@@ -212,6 +213,10 @@ public class MenuAndLevelFlowTests : EngineTest
 		Assert.Equal("", Application.loadedLevelName);
 		Host.Run(6f);
 		Assert.Equal("GameStart3", Application.loadedLevelName);
+		Assert.Single(Tagged("arena"));
+		talk = Talk<talkNoTimescale>("a\nb", t => { t.isNavigate = true; t.senceNavigation = "GameStart3"; });
+		talk.next();
+		Assert.Single(Tagged("arena"));
 	}
 
 	ButtonEndGame EndPanel(string level)

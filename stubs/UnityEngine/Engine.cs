@@ -25,6 +25,8 @@ namespace UnityEngine
 		internal static readonly List<InvokeCall> invokes = new List<InvokeCall>();
 		internal static readonly List<Coroutine> routines = new List<Coroutine>();
 		internal static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+		// Levels asked for while one loads, loaded one after another once it has finished.
+		static readonly Queue<string> levels = new Queue<string>();
 		static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
 		internal static double now;
 		internal static int frame;
@@ -43,6 +45,7 @@ namespace UnityEngine
 			invokes.Clear();
 			routines.Clear();
 			scenes.Clear();
+			levels.Clear();
 			now = 0;
 			frame = 0;
 		}
@@ -267,15 +270,21 @@ namespace UnityEngine
 
 		internal static void LoadLevel(string name)
 		{
-			Application.loadedLevelName = name;
-			foreach (GameObject go in objects.Where(o => o.transform.parent == null && !o.keptOnLoad).ToArray())
-				DestroyNow(go);
-			Action build;
-			if (scenes.TryGetValue(name, out build))
-				build();
-			foreach (GameObject go in objects.Where(o => o.keptOnLoad).ToArray())
-				foreach (GameObject child in GameObject.Tree(go, true).ToArray())
-					child.SendMessage("OnLevelWasLoaded", null);
+			levels.Enqueue(name);
+			if (levels.Count > 1)
+				return;
+			for (; levels.Count > 0; levels.Dequeue())
+			{
+				Application.loadedLevelName = name = levels.Peek();
+				foreach (GameObject go in objects.Where(o => o.transform.parent == null && !o.keptOnLoad).ToArray())
+					DestroyNow(go);
+				Action build;
+				if (scenes.TryGetValue(name, out build))
+					build();
+				foreach (GameObject go in objects.Where(o => o.keptOnLoad).ToArray())
+					foreach (GameObject child in GameObject.Tree(go, true).ToArray())
+						child.SendMessage("OnLevelWasLoaded", null);
+			}
 		}
 
 		internal static void Broadcast(string message)
