@@ -135,9 +135,11 @@ public class EnemyTests : EngineTest
 		Assert.False(chase.isActive);
 		Assert.Contains("Hurt", Host.Triggers(enemy.animator));
 		Vector3 stopped = enemy.transform.position;
+		Rewards();
 		Host.Run(0.5f);
+		Assert.Equal(stopped, enemy.transform.position);
 		chase.isActive = true;
-		enemy.isDie = true;
+		enemy.TakeDamage(1000);
 		Host.Run(0.5f);
 		Assert.Equal(stopped, enemy.transform.position);
 	}

@@ -273,9 +273,10 @@ namespace UnityEngine
 			levels.Enqueue(name);
 			if (levels.Count > 1)
 				return;
-			for (; levels.Count > 0; levels.Dequeue())
+			while (levels.Count > 0)
 			{
-				Application.loadedLevelName = name = levels.Peek();
+				name = levels.Peek();
+				Application.loadedLevelName = name;
 				foreach (GameObject go in objects.Where(o => o.transform.parent == null && !o.keptOnLoad).ToArray())
 					DestroyNow(go);
 				Action build;
@@ -284,6 +285,7 @@ namespace UnityEngine
 				foreach (GameObject go in objects.Where(o => o.keptOnLoad).ToArray())
 					foreach (GameObject child in GameObject.Tree(go, true).ToArray())
 						child.SendMessage("OnLevelWasLoaded", null);
+				levels.Dequeue();
 			}
 		}
 
