@@ -167,18 +167,20 @@ public class DefenseAndHelperTests : EngineTest
 	public void AlliesComeInPairsOfTheTierTheEnergyReaches()
 	{
 		GetFriendly friends = Friends();
+		friends.energy = 100;
+		Host.Hold(KeyCode.R);
+		Host.Run(0.1f);
+		Host.Release(KeyCode.R);
+		Assert.Equal(2, Tagged("big").Length);
+		Assert.Equal(60f, friends.energy);
 		friends.energy = 15;
-		Host.Tap(KeyCode.R);
+		friends.GetMonster();
 		Assert.Equal(2, Tagged("small").Length);
-		Assert.Equal(-5f, friends.energy);
-		Assert.False(friends.showPressButton.activeSelf);
 		friends.energy = 25;
 		friends.GetMonster();
 		Assert.Equal(2, Tagged("medium").Length);
-		friends.energy = 45;
-		friends.GetMonster();
-		Assert.Equal(2, Tagged("big").Length);
-		Assert.Equal(5f, friends.energy);
+		Assert.Equal(0f, friends.energy);
+		Assert.False(friends.showPressButton.activeSelf);
 	}
 
 	[Fact]

@@ -52,7 +52,7 @@ public class EnemyTests : EngineTest
 			GameObject bullet = PooledBullet(BulletTags[i]);
 			enemy.SendMessage("OnTriggerEnter2D", bullet.GetComponent<Collider2D>());
 			Assert.Equal(5000 - damage[i], enemy.mau);
-			bool kept = BulletTags[i] == "grenade" || BulletTags[i] == "knife" || BulletTags[i] == "SniperBullet";
+			bool kept = BulletTags[i] == "grenade" || BulletTags[i] == "knife" || BulletTags[i].EndsWith("SniperBullet");
 			Assert.Equal(kept, bullet.activeSelf);
 		}
 		EnemyHealth dead = Enemy<EnemyHealth>("enemy", e => e.mau = 0);
@@ -106,14 +106,14 @@ public class EnemyTests : EngineTest
 	}
 
 	[Fact]
-	public void ABossBarFollowsItsHealthOneHitBehind()
+	public void ABossBarFollowsItsHealth()
 	{
 		EnemyHealth boss = Enemy<EnemyHealth>("Boss_01", e => { e.isBoss = true; e.percent = 0.001f; e.healthBar = Part<SpriteRenderer>("Bar"); });
 		Assert.Equal(0.88f, boss.healthBar.transform.localScale.x, 3);
 		boss.TakeDamage(500);
 		boss.TakeDamage(100);
-		Assert.Equal(0.44f, boss.healthBar.transform.localScale.x, 3);
-		Assert.Equal(0.5f, boss.healthBar.material.color.r, 3);
+		Assert.Equal(0.352f, boss.healthBar.transform.localScale.x, 3);
+		Assert.Equal(0.6f, boss.healthBar.material.color.r, 3);
 	}
 
 	[Fact]
@@ -142,6 +142,10 @@ public class EnemyTests : EngineTest
 		enemy.TakeDamage(1000);
 		Host.Run(0.5f);
 		Assert.Equal(stopped, enemy.transform.position);
+
+		EnemyHealth boss = Enemy<EnemyHealth>("boss");
+		boss.SendMessage("OnTriggerStay2D", Other("Electric"));
+		Assert.Equal(990, boss.mau);
 	}
 
 	[Fact]
@@ -232,8 +236,8 @@ public class EnemyTests : EngineTest
 		Hit(five, "PistolBullet", "Bullet", "SniperBullet", "grenade");
 		Assert.Equal(1000 - 70 - 50 - 350 - 125, five.mau);
 		MonsterMoveRange range = Monster<MonsterMoveRange>("range");
-		Hit(range, "PistolBullet", "knife");
-		Assert.Equal(1000 - 180 - 300, range.mau);
+		Hit(range, "PistolBullet", "knife", "xBullet", "xPistolBullet", "xSniperBullet");
+		Assert.Equal(1000 - 180 - 300 - 80 - 220 - 280, range.mau);
 		Hit(a, "grenade");
 		Assert.Equal(0, a.mau);
 	}
@@ -260,25 +264,30 @@ public class EnemyTests : EngineTest
 	}
 
 	[Fact]
-	public void AGasDeathPlaysTheEffectMirroredWithTheMonsterAndHidesIt()
+	public void AGasDeathPlaysTheEffectMirroredWithTheMonsterAndHidesItUntilItGoes()
 	{
+		Rewards();
 		AMonterMove facing = Monster<AMonterMove>("facing");
 		AMonterMove mirrored = Monster<AMonterMove>("mirrored");
 		mirrored.transform.localScale = new Vector3(-1, 1, 1);
-		foreach (AMonterMove m in new[] { facing, mirrored })
+		MonsterMoveRange range = Monster<MonsterMoveRange>("range");
+		foreach (Monstermove m in new Monstermove[] { facing, mirrored, range })
 		{
 			m.mau = 12;
 			m.SendMessage("OnTriggerStay2D", Other("FireOfPlayer"));
-			Assert.True(m.fireHurt.emit);
+			Assert.True(((dynamic)m).fireHurt.emit);
 		}
 		Host.Frame();
 		GameObject[] effects = Tagged("gas");
-		Assert.Equal(new[] { 1f, -1f }, effects.Select(e => e.transform.localScale.x));
-		Assert.True(facing.isDie && mirrored.isDie);
+		Assert.Equal(new[] { 1f, -1f }, effects.Take(2).Select(e => e.transform.localScale.x));
+		Assert.True(facing.isDie && mirrored.isDie && range.isDie);
 		Assert.Equal(Vector3.zero, mirrored.transform.localScale);
-		Host.Run(6.1f);
+		Assert.False(range.GetComponent<Collider2D>().enabled);
+		Host.Run(3.9f);
+		Assert.True(facing != null && range != null);
+		Host.Run(2.2f);
 		Assert.Empty(Tagged("gas"));
-		Assert.True(facing != null);
+		Assert.True(facing == null && range == null);
 	}
 
 	[Fact]
@@ -385,7 +394,7 @@ public class EnemyTests : EngineTest
 	}
 
 	[Fact]
-	public void TheBossFollowerChasesBreathesFireStrikesAndThrowsGrenades()
+	public void TheServersBossFollowerChasesBreathesFireStrikesAndThrowsGrenades()
 	{
 		Network.InitializeServer(4, 25000, false);
 		GameObject player = Target("Player", 10);
@@ -408,6 +417,10 @@ public class EnemyTests : EngineTest
 		Assert.True(boss.GetComponent<Animator>().GetBool("Attack"));
 		Host.Run(14f);
 		Assert.Single(Tagged("grenade"));
+
+		Network.Disconnect(200);
+		Host.Run(3f);
+		Assert.False(boss.GetComponent<Animator>().GetBool("Attack"));
 	}
 
 	[Fact]
@@ -454,8 +467,9 @@ public class EnemyTests : EngineTest
 	}
 
 	[Fact]
-	public void TheJumperShootsDownOnceASecondWhileAPlayerStays()
+	public void TheJumperShootsDownOnceASecondWhileAPlayerStaysAndOnlyTheServerSendsTheShot()
 	{
+		Network.InitializeServer(4, 25000, false);
 		Monster05Attack jumper = Make("Jumper", null, typeof(Animator)).AddComponent<Monster05Attack>();
 		jumper.animator = jumper.GetComponent<Animator>();
 		jumper.bulletDown = Shot("down");
@@ -467,7 +481,13 @@ public class EnemyTests : EngineTest
 			Host.Frame();
 		}
 		Assert.Equal(new[] { "shotup", "shotup" }, Host.Triggers(jumper.animator));
+		Assert.Equal(2, Tagged("down").Length);
 		Assert.All(Tagged("down"), s => Assert.True(s.transform.position.x > 7.9f && s.transform.position.x < 13.1f && s.transform.position.y >= 10f && s.transform.position.y <= 16f));
+
+		Network.Disconnect(200);
+		Stay(jumper, player, 1.2f);
+		Assert.Equal(3, Host.Triggers(jumper.animator).Count);
+		Assert.Equal(2, Tagged("down").Length);
 	}
 
 	[Fact]
@@ -519,7 +539,9 @@ public class EnemyTests : EngineTest
 		Host.Run(0.28f);
 		Assert.Empty(Tagged("ssBullet"));
 		Host.Run(0.06f);
-		Assert.Equal(6f, Tagged("ssBullet").Single().rigidbody2D.velocity.x);
+		GameObject shot = Tagged("ssBullet").Single();
+		Assert.Equal(6f, shot.rigidbody2D.velocity.x);
+		Assert.True((shot.transform.rotation * Vector3.right).x < 0f);
 	}
 
 	[Fact]

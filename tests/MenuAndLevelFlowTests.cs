@@ -136,8 +136,10 @@ public class MenuAndLevelFlowTests : EngineTest
 		second.btn_close = Part<Button>("close2");
 		Host.Frame();
 		second.SendMessage("OnTriggerEnter2D", Player(false));
-		second.SendMessage("OnTriggerEnter2D", Player(true));
 		Assert.Equal(Vector3.zero, tip.localScale);
+		second.SendMessage("OnTriggerEnter2D", Player(true));
+		Assert.Equal(Vector3.one, tip.localScale);
+		second.btn_close.onClick.Invoke();
 
 		show_tip_fire third = Make("FireTrigger3").AddComponent<show_tip_fire>();
 		third.btn_close = Part<Button>("close3");

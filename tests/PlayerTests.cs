@@ -106,13 +106,22 @@ public class PlayerTests : EngineTest
 	}
 
 	[Fact]
-	public void DeathPlaysDieAddsThreeSaveMesAndShowsTheSaveMeScreenThreeSecondsLater()
+	public void DeathPlaysDieOnceAndOnItsOwnPeerAddsThreeSaveMesAndShowsTheSaveMeScreenThreeSecondsLater()
 	{
 		StaticVariable.number_save_me = 0;
 		StaticVariable.is_save_me = false;
 		Player1 soldier = Soldier<Player1>();
+		Player1 copy = Soldier<Player1>(remote: true);
+		copy.SendMessage("PlayerDie", null);
+		Host.Run(3.1f);
+		Assert.True(copy == null);
+		Assert.Equal(0, StaticVariable.number_save_me);
+		Assert.NotNull(GameObject.FindWithTag("joy_stick"));
+		Assert.Equal(Vector3.zero, GameObject.Find("UI_SaveMe").transform.localScale);
+
 		soldier.TakeDamage(100);
-		Assert.Contains("Die", Host.Triggers(soldier.animator));
+		soldier.TakeDamage(10);
+		Assert.Single(Host.Triggers(soldier.animator), t => t == "Die");
 		Assert.Equal(3, StaticVariable.number_save_me);
 		Host.Run(2.9f);
 		Assert.True(soldier != null);
@@ -226,7 +235,7 @@ public class PlayerTests : EngineTest
 	}
 
 	[Fact]
-	public void OneAndTwoSwitchBetweenSmgAndPistolAndThePistolFiresFromItsOwnMuzzle()
+	public void TheSlotKeysSwitchWeaponsEachWithItsOwnAmmoAndThePistolFiresFromItsOwnMuzzle()
 	{
 		Mech_Gun gun = Gun();
 		Host.Tap(KeyCode.J);
@@ -245,6 +254,13 @@ public class PlayerTests : EngineTest
 		Assert.Equal(31, gun.currentBulet);
 		Host.Tap(KeyCode.Alpha2);
 		Assert.Equal(14, gun.currentBulet);
+
+		gun.isActiveGas = true;
+		Host.Tap(KeyCode.Alpha5);
+		Assert.Equal(400, gun.currentBulet);
+		Host.Tap(KeyCode.J);
+		Assert.True(gun.GasParticle.isPlaying);
+		Assert.Equal(399, gun.currentBulet);
 	}
 
 	[Fact]
@@ -280,7 +296,7 @@ public class PlayerTests : EngineTest
 		Assert.Equal(60f, pilot.currentHealth);
 		Stay(body, Other("AttackPosEnemy1"), 1.1f);
 		Assert.Equal(40f, pilot.currentHealth);
-		Stay(body, Other("FireOfBoss"), 0.45f);
+		Stay(body, Other("FireOfBoss"), 0.65f);
 		Assert.Equal(0f, pilot.currentHealth);
 		body.SendMessage("OnTriggerEnter2D", Other("BulletOfMonster"));
 		Assert.Equal(0f, pilot.currentHealth);
@@ -366,7 +382,7 @@ public class PlayerTests : EngineTest
 	}
 
 	[Fact]
-	public void TheHurtBurstShowsForTheFourEnemyTagsOnly()
+	public void TheHurtBurstShowsForTheFourEnemyTagsOnlyAndPointsTheWayThePlayerFaces()
 	{
 		Mech_Hurt_particle hurt = Make("Hurt").AddComponent<Mech_Hurt_particle>();
 		hurt.script_player = Soldier<Mech_Player1>();
@@ -380,6 +396,16 @@ public class PlayerTests : EngineTest
 		}
 		hurt.SendMessage("OnTriggerEnter2D", Other("Bullet"));
 		Assert.False(hurt.emitter.emit);
+
+		Host.Hold(KeyCode.A);
+		Host.Frame();
+		Host.Release(KeyCode.A);
+		for (int i = 0; i < 2; i++)
+			hurt.SendMessage("OnTriggerEnter2D", Other("monster"));
+		Assert.Equal(-1f, (hurt.emitter.transform.rotation * Vector3.right).x, 3);
+		Host.Tap(KeyCode.D);
+		hurt.SendMessage("OnTriggerEnter2D", Other("monster"));
+		Assert.Equal(1f, (hurt.emitter.transform.rotation * Vector3.right).x, 3);
 	}
 
 	[Fact]

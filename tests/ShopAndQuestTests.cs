@@ -228,13 +228,19 @@ public class ShopAndQuestTests : EngineTest
 		Assert.Equal("1", PlayerPrefs.GetString("Enemy4value"));
 		Assert.Equal(0, quests.mProps["Enemy4"].mReward);
 		quests.ProcessQuest("enemy1", 1);
+		Assert.Equal(0, quests.mProps["enemy1"].mReward);
+		quests.mProps["enemy1"].mValue = 99;
 		quests.ProcessQuest("enemy1", 1);
-		Assert.Equal(1, quests.mProps["enemy1"].mValue);
+		quests.ProcessQuest("enemy1", 1);
+		Assert.Equal(100, quests.mProps["enemy1"].mValue);
 		Assert.Equal(1, quests.mProps["enemy1"].mReward);
 		quests.ProcessQuest("Monster_03", 1);
 		Assert.Equal(0, quests.mProps["Monster_03"].mValue);
+		quests.ReWard("enemy1");
 		Host.Run(1.1f);
 		Assert.Equal(1, quests.mProps["Enemy4"].mValue);
+		Assert.Equal(2, quests.mProps["enemy1"].mReward);
+		Assert.False(quests.mProps["enemy1"].mIsActive);
 	}
 
 	static ListQuest QuestList()
@@ -265,15 +271,15 @@ public class ShopAndQuestTests : EngineTest
 	[Fact]
 	public void TheListShowsActiveQuestsAndClaimingPaysActivatesTheNextAndRebuilds()
 	{
-		PlayerPrefs.SetString("enemy1value", "1");
+		PlayerPrefs.SetString("enemy1value", "100");
 		PlayerPrefs.SetFloat("p_Diamond", 10);
 		Quests();
 		ListQuest list = QuestList();
 		Host.Frame();
-		Assert.Equal("Kill 100 Purple Infection [1/1]", RowText(list, 0, 2));
+		Assert.Equal("Kill 100 Purple Infection [100/100]", RowText(list, 0, 2));
 		Assert.Equal("enemy1", RowText(list, 0, 6));
 		Assert.Equal("icon_monster_tim", list.transform.GetChild(0).GetChild(1).GetComponent<Image>().sprite.name);
-		Assert.Equal(1f, list.transform.GetChild(0).GetChild(0).GetComponent<Slider>().maxValue);
+		Assert.Equal(100f, list.transform.GetChild(0).GetChild(0).GetComponent<Slider>().maxValue);
 		Assert.Equal("1", list.transform.GetChild(0).GetChild(5).GetChild(1).GetComponent<Text>().text);
 		Assert.Equal(new[] { 1f, 0f, 0f }, Enumerable.Range(0, 3).Select(i => list.transform.GetChild(i).GetChild(5).localScale.x));
 		Assert.Equal(1, Achieve.Instance.CountQuest());

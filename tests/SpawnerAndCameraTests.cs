@@ -87,19 +87,20 @@ public class SpawnerAndCameraTests : EngineTest
 	}
 
 	[Fact]
-	public void TheBossSpawnerSpawnsBesideItselfUpToMaxPlusOneAndItsRpcIgnoresABadIndex()
+	public void TheBossSpawnerSpawnsBesideItselfUpToMaxAndItsRpcIgnoresABadIndex()
 	{
 		Network.InitializeServer(4, 25000, false);
 		MonsterSpawnBoss spawner = Make("Spawner", null, typeof(NetworkView)).AddComponent<MonsterSpawnBoss>();
 		spawner.tranformGO = spawner.transform;
-		spawner.max = 1;
-		spawner.monster = new[] { Monster("boss"), Prefab("minion", "minion") };
+		spawner.max = 2;
+		spawner.monster = new[] { Monster("boss"), Monster("brute") };
 		Host.Run(0.9f);
 		Assert.Empty(Spawned());
 		Host.Run(0.2f);
 		Assert.Equal(new Vector3(5, 0, 0), Spawned().Single().transform.position);
 		Host.Run(15f);
 		Assert.Equal(2, Spawned().Length);
+		spawner.monster[1] = Prefab("minion", "minion");
 		spawner.networkView.RPC("spawnRPC", RPCMode.All, new Vector3(1, 2, 0), 1);
 		spawner.networkView.RPC("spawnRPC", RPCMode.All, Vector3.zero, 2);
 		Assert.Equal(new Vector3(1, 2, 0), Tagged("minion").Single().transform.position);
@@ -181,15 +182,19 @@ public class SpawnerAndCameraTests : EngineTest
 	}
 
 	[Fact]
-	public void CreateAllPrefabsInstantiatesTheListAndSpawnSwitchesEntriesOnByName()
+	public void CreateAllPrefabsKeepsAnInstanceOfEachEntryOffAndSpawnPlacesAndSwitchesThemOnByName()
 	{
-		GameObject[] entries = { Make("Tank"), Make("Car"), Make("Tank") };
+		GameObject[] entries = { Prefab("Tank", "tank"), Prefab("Car", "car"), Prefab("Tank", "tank") };
 		Make("All").AddComponent<CreateAllPrefabs>().prefab = entries;
 		Host.Frame();
-		Assert.NotNull(GameObject.Find("Car(Clone)"));
-		Assert.All(entries, e => Assert.False(e.activeSelf));
-		CreateAllPrefabs.Spawn("Tank", Vector3.zero, Quaternion.identity);
-		Assert.Equal(new[] { true, false, true }, entries.Select(e => e.activeSelf));
+		Assert.Empty(Tagged("tank"));
+		Assert.All(entries, e => Assert.True(e.activeSelf));
+		CreateAllPrefabs.Spawn("Tank", new Vector3(3, 4, 0), Quaternion.Euler(0, 180, 0));
+		Assert.Empty(Tagged("car"));
+		GameObject[] tanks = Tagged("tank");
+		Assert.Equal(2, tanks.Length);
+		Assert.All(tanks, t => Assert.True(t.name == "Tank(Clone)" && t.transform.position == new Vector3(3, 4, 0)));
+		Assert.All(tanks, t => Assert.Equal(-1f, (t.transform.rotation * Vector3.right).x, 3));
 	}
 
 	[Fact]
@@ -233,7 +238,9 @@ public class SpawnerAndCameraTests : EngineTest
 	public void EachClearedWaveIsAnnouncedAndFollowedThreeSecondsLaterByABiggerOne()
 	{
 		SV_TimeController waves = Waves();
-		Host.Run(5.1f);
+		Host.Run(2f);
+		waves.SendMessage("CallSpawn", null);
+		Host.Run(3.1f);
 		Assert.True(waves.warning.activeSelf);
 		Assert.Equal(new[] { "Wave :1" }, Host.GuiLabels);
 		Host.Run(3f);

@@ -34,8 +34,7 @@ public class AEnemyAttackPlayer06 : MonoBehaviour
 		if (other.CompareTag ("AttackPosEnemy1")&& timer>=aSEnemy1) {
 			StartCoroutine("Attack", 10);
 		}
-		// Uses a fixed 0.2 second cooldown, so aSBossFire has no effect here.
-		if (other.CompareTag ("FireOfBoss")&& timer>=0.2f) {
+		if (other.CompareTag ("FireOfBoss")&& timer>=aSBossFire) {
 			StartCoroutine("Attack", 20);
 		}
 		if (other.CompareTag ("BladeOfEnemy4")&& timer>=aSEnemy4) {

@@ -60,7 +60,7 @@ public class AMonterMove : Monstermove {
 				SetAllCollider2DStatus(false);
 				isDieGas = false;
 				// A scale x other than 1 mirrors the gas effect. Scaling the enemy to zero hides
-				// it.
+				// it until it is removed, like a plain death, after timeDisappear.
 				if(this.transform.localScale.x == 1){
 					GameObject ga = Instantiate(dieGasAnimation, transform.position, Quaternion.Euler(0,0,0)) as GameObject;
 					Destroy (ga, 6f);
@@ -74,6 +74,7 @@ public class AMonterMove : Monstermove {
 					gameObject.transform.localScale = new Vector3 (0, 0, 0);
 				}
 				isDie =true;
+				StartCoroutine(DestroyAfterSecond(timeDisappear));
 
 			}
 		}

@@ -32,9 +32,8 @@ public class APlayer6 : MonoBehaviour
 	public void TakeDamage (int takeDamage)
 	{
 		currentHealth -= takeDamage;
-		// PlayerDie runs again on each hit while health is at or below zero, since isDie is never
-		// checked.
-		if (currentHealth <= 0) {
+		// PlayerDie runs once, on the hit that takes health to zero or below.
+		if (currentHealth <= 0 && !isDie) {
 			PlayerDie();
 			isDie = true;
 		}

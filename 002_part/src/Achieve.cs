@@ -36,9 +36,9 @@ public class Achieve : MonoBehaviour {
 		
 		// Arguments are name, icon path under Resources, target count, description, starting
 		// progress, tag, active flag, diamonds paid, and reward state.
-		defineProperty( "enemy1","monster_icons/icon_monster_tim", 1,
+		defineProperty( "enemy1","monster_icons/icon_monster_tim", 100,
 			               "Kill 100 Purple Infection ", 0 ,"Kill"	, true,1,0);
-		defineProperty ("Monster_02","monster_icons/icon_monster_xanh" ,1,
+		defineProperty ("Monster_02","monster_icons/icon_monster_xanh" ,100,
 		                "Kill 100 Green Infection" ,0,"Kill",	true,1,0);
 		defineProperty ("Enemy4","monster_icons/icon_monster_rangcua", 100,
 		                "Kill 100 Saw Infection" ,0	,"Kill",true,1,0);
@@ -209,13 +209,14 @@ public class Achieve : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Only changes memory; nothing is written to PlayerPrefs here, so CountA reloading older saved
-	/// values will restore them.
+	/// Marks the quest claimed and inactive, in memory and in PlayerPrefs, so CountA keeps it so.
 	/// </summary>
 	public void  ReWard( string key)
 	{       
 		mProps [key].mReward = 2;
 		mProps[key].mIsActive=false;
+		PlayerPrefs.SetString ( key + "reward", mProps[key].mReward.ToString() );
+		PlayerPrefs.SetString ( key, mProps[key].mIsActive.ToString() );
 	
 		
 	}

@@ -78,13 +78,13 @@ public class BossFollow : MonoBehaviour {
 			}
 			else
 			{
-				if(playerDistance > 1.5 && playerDistance <= 4f && !isAttack )
+				if(playerDistance > 1.5 && playerDistance <= 4f && !isAttack && Network.isServer)
 				{
 					networkView.RPC("AttackFireRPC",RPCMode.All);
 				}
 			}
 			
-			if (playerDistance <= 1.5 && !isAttack )
+			if (playerDistance <= 1.5 && !isAttack && Network.isServer)
 			{
 				networkView.RPC("AttackRPC",RPCMode.All);
 			}		

@@ -68,8 +68,7 @@ public class CastleHealth : MonoBehaviour
         }
         if (other.CompareTag("FireOfBoss"))
         {
-            // Boss fire uses a fixed 0.2 second interval.
-            if (timer >= 0.2f)
+            if (timer >= aSBossFire)
             {
                 StartCoroutine("Attack", 20);
             }

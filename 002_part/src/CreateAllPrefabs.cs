@@ -8,8 +8,8 @@ public class CreateAllPrefabs : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Copies the inspector list into a static array so that Spawn can be called without an
-	/// instance.
+	/// Creates a network instance of each inspector entry and keeps the instances, switched off, in
+	/// a static array so that Spawn can be called without an instance.
 	/// </summary>
 	void Start () {
 		prefabs = new GameObject[prefab.Length];
@@ -17,23 +17,24 @@ public class CreateAllPrefabs : MonoBehaviour {
 			prefabs[i] = prefab[i];
 		}
 		for (int i = 0; i < prefabs.Length; i++) {
-			Network.Instantiate (prefabs [i], new Vector3 (0, 0, 0), Quaternion.identity, 0);
-			// Deactivates the prefab entries themselves, not the network instances created above.
+			prefabs [i] = (GameObject)Network.Instantiate (prefabs [i], new Vector3 (0, 0, 0), Quaternion.identity, 0);
 			prefabs [i].SetActive (false);
 		}
 
 
 	}
 	/// <summary>
-	/// Activates every entry whose name matches. This throws if called before Start has filled
-	/// prefabs.
+	/// Places and activates every instance of the prefab of that name. This throws if called before
+	/// Start has filled prefabs.
 	/// </summary>
 	public static void Spawn(string Name,  Vector3 Pos, Quaternion rota){
 		Debug.Log ("spawn");
 		Debug.Log(Name + " :");
 		for (int i = 0; i < prefabs.Length; i++) {
 			Debug.Log(prefabs[i].name);
-			if(prefabs[i].name == Name){
+			if(prefabs[i].name == Name + "(Clone)"){
+				prefabs[i].transform.position = Pos;
+				prefabs[i].transform.rotation = rota;
 				prefabs[i].SetActive(true);
 			}
 		}

@@ -62,7 +62,7 @@ public class EnemyAttackOfMonster : MonoBehaviour
             StartCoroutine("Attack", Mathf.RoundToInt(10));
         }
 
-        if (other.CompareTag("FireOfBoss") && timer >= 0.2f)
+        if (other.CompareTag("FireOfBoss") && timer >= aSBossFire)
         {
             StartCoroutine("Attack", Mathf.RoundToInt(20));
         }

@@ -29,8 +29,7 @@ public class EnemyAttackPlayer06 : MonoBehaviour {
 		if (other.CompareTag ("AttackPosEnemy1") && (timer >= aSEnemy1)) {
 			StartCoroutine("Attack", 10);
 		}
-		// Boss fire uses a fixed 0.2 s cooldown.
-		if (other.CompareTag ("FireOfBoss") && timer >= 0.2f) {
+		if (other.CompareTag ("FireOfBoss") && timer >= aSBossFire) {
 			StartCoroutine ("Attack", 20);
 		}
 		if (other.CompareTag ("BladeOfEnemy4") && (timer >= aSEnemy4)) {

@@ -163,7 +163,9 @@ public class EnemyHealth : Monstermove {
 		
 		if (coll.CompareTag ("Electric") && !isDie)
 		{
-			stop.isActive = false;
+			// An enemy without a chase, such as a boss, has nothing to pause.
+			if (stop != null)
+				stop.isActive = false;
 			isElectricShocked = true;
 		
 			TakeDamage(10);
@@ -276,9 +278,9 @@ public class EnemyHealth : Monstermove {
 				 else if(coll.CompareTag("xPistolBullet"))
 					TakeDamage(220);
 			}
-			// Grenades, knives and sniper rounds are left in place. Every other projectile is
+			// Grenades, knives and both sniper rounds are left in place. Every other projectile is
 			// removed on hit.
-			if(!coll.CompareTag("grenade") && !coll.CompareTag("knife") && !coll.CompareTag("SniperBullet")&&!coll.CompareTag("SniperBullet"))
+			if(!coll.CompareTag("grenade") && !coll.CompareTag("knife") && !coll.CompareTag("SniperBullet")&&!coll.CompareTag("xSniperBullet"))
 				Spawner.Destroy(coll.gameObject);
 			
 		}
@@ -333,9 +335,9 @@ public class EnemyHealth : Monstermove {
 	[RPC]
 	public void TakeDamage(int mount)
 	{
-		// The bar is refreshed before subtracting, so it shows health as it was before this hit.
-		UpdateHealthBar();
+		// The bar is refreshed after subtracting, so it shows health as it is after this hit.
 		mau -= mount;
+		UpdateHealthBar();
 	}
 	
 	public IEnumerator DestroyAfterSecond(float second)

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Collects energy and spends it on pairs of allied creatures when R is held or GetMonster is
+/// Collects energy and spends it on pairs of allied creatures when R is pressed or GetMonster is
 /// called.
 /// </summary>
 public class GetFriendly : MonoBehaviour
@@ -37,7 +37,7 @@ public class GetFriendly : MonoBehaviour
         if (energy < maxEnergy)
             sldEnergy.value = energy;
 
-        if (CFInput.GetKey(KeyCode.R))
+        if (CFInput.GetKeyDown(KeyCode.R))
         {
             GetMonster();
         }
@@ -56,19 +56,19 @@ public class GetFriendly : MonoBehaviour
     {
         showPressButton.SetActive(false);
         isShow = false;
-        // Tiers: 15–24 spends 20, 25–39 spends 30, and 40 or more spends 40. Each tier spawns two
+        // Tiers: 15–24 spends 15, 25–39 spends 25, and 40 or more spends 40. Each tier spawns two
         // creatures of its type.
         if (energy >= 15 && energy < 25)
         {            
             SpawnMonster(monsterType[0]);
             SpawnMonster(monsterType[0]);
-            energy -= 20;
+            energy -= 15;
         }
        else if (energy >= 25 && energy < 40)
         {
             SpawnMonster(monsterType[1]);
             SpawnMonster(monsterType[1]);
-            energy -= 30;
+            energy -= 25;
         }
         else if (energy >= 40)
         {

@@ -25,8 +25,8 @@ public class GunBarreEnd : MonoBehaviour
 		
 		yield return new WaitForSeconds(0.2f);
 		
-		// GetKeyUp is true only in the frame of release, so the particles usually keep playing.
-		if(Input.GetKeyUp("space"))
+		// Stops once space is no longer held; while it is held, a later coroutine checks again.
+		if(!Input.GetKey("space"))
 		{
 			gunParticles.Stop();
 		}

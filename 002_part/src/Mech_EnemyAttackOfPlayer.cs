@@ -60,7 +60,7 @@ public class Mech_EnemyAttackOfPlayer : MonoBehaviour {
 		if (other.CompareTag ("AttackPosEnemy1") && timer >= aSEnemy1) {
 			StartCoroutine("Attack", 10);
 		}
-		if (other.CompareTag ("FireOfBoss") && timer >= 0.2f) {
+		if (other.CompareTag ("FireOfBoss") && timer >= aSBossFire) {
 			StartCoroutine("Attack", 20);
 		}
 		if (other.CompareTag ("BladeOfEnemy4") && timer >= aSEnemy4) {

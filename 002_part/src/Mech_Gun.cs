@@ -188,8 +188,8 @@ public class Mech_Gun : MonoBehaviour
         scriptPlayer.currentWeapon = scriptPlayer.listWeapon["SMG"];
         if(networkView.isMine)
 		networkView.RPC("ChangeTexture", RPCMode.AllBuffered, scriptPlayer.currentWeapon.itempath +scriptPlayer.currentWeapon.itemIcon);
-		// Copies ammo for slots 0 to 3 only. Each magazine starts full at itemBulet.
-		for (int i = 0;i < 4; i++)
+		// Copies ammo for slots 0 to 4. Each magazine starts full at itemBulet.
+		for (int i = 0;i < 5; i++)
         {
 			totalBulets[i] = Weapon[i].itemTotalBulet;
 			currentbulets[i] = Weapon[i].itemBulet;
@@ -214,8 +214,9 @@ public class Mech_Gun : MonoBehaviour
     }
     void ChangeWeaPon()
 	{
-		// A switch needs Alpha1 or Alpha2 pressed this frame as well as the mapped slot key.
-		if (CFInput.GetKeyDown(KeyCode.Alpha1) || CFInput.GetKeyDown(KeyCode.Alpha2))
+		// A switch needs one of Alpha1 to Alpha5 pressed this frame as well as the mapped slot key.
+		if (CFInput.GetKeyDown(KeyCode.Alpha1) || CFInput.GetKeyDown(KeyCode.Alpha2) || CFInput.GetKeyDown(KeyCode.Alpha3)
+			|| CFInput.GetKeyDown(KeyCode.Alpha4) || CFInput.GetKeyDown(KeyCode.Alpha5))
 		{
             if (Input.GetKeyDown(inputManagers[7].keyname.ToLower()))
             {
@@ -409,7 +410,7 @@ public class Mech_Gun : MonoBehaviour
             StartCoroutine("ReloadGun");
             // The reload sound plays only locally. The animations go to all clients through RPCs.
             AudioSource.PlayClipAtPoint(gunReloadClip, transform.position);
-			 if (indexWeapon == 0 || indexWeapon == 6 || indexWeapon == 7)
+			 if (indexWeapon == 0 || indexWeapon == 3 || indexWeapon == 4)
             {
                 if (animator.GetBool("isWalk"))
                 {

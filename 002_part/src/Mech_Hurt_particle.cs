@@ -19,16 +19,15 @@ public class Mech_Hurt_particle : MonoBehaviour {
     {
         if (!script_player.isTurnLeft)
         {
-            pe.transform.Rotate(new Vector3(0, 0, 0));
+            pe.transform.localEulerAngles = new Vector3(0, 0, 0);
             pe.emit = true;
             yield return new WaitForSeconds(second);
             pe.emit = false;
         }
         else
         {
-            // Rotate adds to the current rotation, so each call turns the emitter another 180
-            // degrees.
-            pe.transform.Rotate(new Vector3(0, 180, 0));
+            // Facing left turns the emitter 180 degrees about y, however often it is hit.
+            pe.transform.localEulerAngles = new Vector3(0, 180, 0);
             pe.emit = true;
             yield return new WaitForSeconds(second);
             pe.emit = false;

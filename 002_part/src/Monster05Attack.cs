@@ -18,7 +18,9 @@ public class Monster05Attack : MonoBehaviour {
 				// These use the integer overload, so xx is -3..2 and yy is 10..16.
 				float xx = Random.Range(-3, 3);
 				float yy = Random.Range(10, 17);
-				this.networkView.RPC("Shoot", RPCMode.All, xx, yy);
+				// Only the server sends the shot, so every peer spawns the same single bullet.
+				if (Network.isServer)
+					this.networkView.RPC("Shoot", RPCMode.All, xx, yy);
 				StartCoroutine("BulletDown");
 			}
 		}

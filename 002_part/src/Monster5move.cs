@@ -65,8 +65,8 @@ public class Monster5move : Monstermove {
 				StartCoroutine(DestroyAfterSecond(timeDisappear + 4));
 			}
 			else if (isDieGas){
-				// A gas death never destroys the object. It is hidden by zero scale, and only the
-				// effect is removed after 6 s.
+				// A gas death hides the object by zero scale until it is removed after
+				// timeDisappear; the effect is removed after 6 s.
 				SetAllCollider2DStatus(false);
 				isDieGas = false;
 				if(transform.localScale.x == 1){
@@ -85,6 +85,7 @@ public class Monster5move : Monstermove {
 					gameObject.transform.localScale = new Vector3(0,0,0);
 				}
 				isDie = true;
+				StartCoroutine(DestroyAfterSecond(timeDisappear));
 			}
 		}
 		

@@ -113,7 +113,7 @@ public class MonsterControl : MonoBehaviour
     {
         // A negative amount heals, which is how regeneration adds health.
         currentHealth -= takeDamage;
-        if (currentHealth <= 0)
+        if (currentHealth <= 0 && !isDie)
         {
             networkView.RPC("PlayerDie", RPCMode.All);
             isDie = true;
@@ -124,7 +124,7 @@ public class MonsterControl : MonoBehaviour
     void PlayerDie()
     {
         // Must come before the search so the dying player is not counted among the survivors.
-        gameObject.transform.GetChild(0).tag = null; //reset because tagName is "Player"
+        gameObject.transform.GetChild(0).tag = "Untagged"; //reset because tagName is "Player"
         GameObject[] players;
         players = GameObject.FindGameObjectsWithTag("Player");
 

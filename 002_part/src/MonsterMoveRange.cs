@@ -155,6 +155,7 @@ public class MonsterMoveRange : Monstermove {
 				SetAllCollider2DStatus(false);
 				StartCoroutine(DestroyAfterSecond(timeDisappear + 4));
 			}else if(isDieGas){
+				SetAllCollider2DStatus(false);
 				isDieGas = false;
 				if(transform.localScale.x == -1){
 					GameObject DieAnimation = Instantiate (dieGasAnimation, transform.position, Quaternion.Euler(0,0,0)) as GameObject;
@@ -169,6 +170,7 @@ public class MonsterMoveRange : Monstermove {
 					gameObject.transform.localScale = new Vector3(0,0,0);
 				}
 				isDie = true;
+				StartCoroutine(DestroyAfterSecond(timeDisappear));
 			}
 		}
 	
@@ -209,7 +211,8 @@ public class MonsterMoveRange : Monstermove {
 	
 	void OnTriggerEnter2D (Collider2D coll){
 		if (coll.CompareTag("Bullet") || coll.CompareTag("PistolBullet") || coll.CompareTag("SniperBullet")
-			|| coll.CompareTag("grenade") || coll.CompareTag("knife")){
+			|| coll.CompareTag("grenade") || coll.CompareTag("knife") || coll.CompareTag("xBullet")
+			|| coll.CompareTag("xPistolBullet") || coll.CompareTag("xSniperBullet")){
 		
 			Vector2 spawnPositionBlood;
 			spawnPositionBlood = new Vector2();

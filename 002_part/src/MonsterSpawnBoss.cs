@@ -19,14 +19,14 @@ public class MonsterSpawnBoss : MonoBehaviour {
 	
 
 	void Monster (){
-		if(quantity <= max){
+		if(quantity < max){
 			quantity++;
 			Vector3 spawnPosition;
 			spawnPosition = new Vector3();
 			spawnPosition.x = tranformGO.position.x + 5;
 			spawnPosition.y = tranformGO.position.y;
-			int index = Random.Range(0,3);
-			Network.Instantiate(monster[0],spawnPosition,Quaternion.identity,0);
+			int index = Random.Range(0,monster.Length);
+			Network.Instantiate(monster[index],spawnPosition,Quaternion.identity,0);
 		}
 	}
 	

@@ -106,9 +106,9 @@ public class Player1 : MonoBehaviour {
 	public void TakeDamage(int takeDamage)
 	{
 		currentHealth-=takeDamage;
-		if(currentHealth <= 0)
+		if(currentHealth <= 0 && !isDie)
 		{
-			// Health drops below zero freely; the RPC can be sent again on each later hit.
+			// Health drops below zero freely; the RPC is sent once, on the hit that kills.
 			networkView.RPC("PlayerDie",RPCMode.All);
 			isDie = true;
 		}
@@ -260,15 +260,18 @@ public class Player1 : MonoBehaviour {
 	}
 	void DisplayerUISaveMe()
 	{
-		// Adds three save-me counts on each death.
-		StaticVariable.number_save_me +=3;
+		// Adds three save-me counts on each death of this peer's own player.
+		if(networkView.isMine)
+			StaticVariable.number_save_me +=3;
 		Invoke ("ShowUISaveMe",3);
 	}
 	void ShowUISaveMe()
 	{
 		// The player object is destroyed once the save-me screen opens, so later calls on it do
-		// not run.
+		// not run. Only the dying player's own peer opens its screen.
 		Destroy(gameObject);
+		if(!networkView.isMine)
+			return;
 		joy_stick.SetActive(false);
 		StaticVariable.is_save_me= true;
 		UI_SaveMe.transform.localScale= new Vector3(1,1,1);

@@ -38,10 +38,10 @@ public class Player_06 : MonoBehaviour {
 	}
 	
 	public void TakeDamage (int takeDamage){
-		// Health is not clamped, so 15 hit for 20 gives -5. Every call that ends at or below zero
-		// sends PlayerDie.
+		// Health is not clamped, so 15 hit for 20 gives -5. The call that first ends at or below
+		// zero sends PlayerDie.
 		currentHealth -= takeDamage;
-		if(currentHealth <= 0){
+		if(currentHealth <= 0 && !isDie){
 			this.networkView.RPC ("PlayerDie" , RPCMode.All);
 			isDie = true;
 		}

@@ -56,6 +56,8 @@ public class SV_TimeController : MonoBehaviour
             Invoke("Playsound", 1);
             // Captured before CreateEnemy increments, so the label shows the wave being announced.
             index = enemyCount;
+            // Set until CreateEnemy runs, so a second check in these 3 s schedules no other wave.
+            isInvoke = true;
             Invoke("CreateEnemy", 3f);
         }
     }

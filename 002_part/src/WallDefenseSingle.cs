@@ -38,7 +38,7 @@ public class WallDefenseSingle : MonoBehaviour
 		{
 			StartCoroutine ("Attack", 10);
 		}
-		if (other.CompareTag ("FireOfBoss") && timer >= 0.2f)
+		if (other.CompareTag ("FireOfBoss") && timer >= aSBossFire)
 		{
 			StartCoroutine ("Attack", 20);
 		}

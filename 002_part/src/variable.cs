@@ -52,7 +52,7 @@ public class variable : MonoBehaviour {
 		else
 		{
 			instantiatedProjectile = (GameObject)Spawner.Spawn(bullet, gunPosition.position, Quaternion.Euler(new Vector3(0f, 180f, 0f)));
-			instantiatedProjectile.transform.Rotate(0, 180, ran);
+			instantiatedProjectile.transform.Rotate(0, 0, ran);
 			instantiatedProjectile.rigidbody2D.velocity = new Vector2 (bulletSpeed, ran);
 		}
 		

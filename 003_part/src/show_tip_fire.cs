@@ -18,15 +18,14 @@ public class show_tip_fire : MonoBehaviour {
 	
 	void OnTriggerEnter2D(Collider2D other) {
 		if(other.CompareTag("Player")){
-			// The first Player to enter clears isFirst even when remote, so the tip shows at most
-			// once.
+			// Only this peer's own player clears isFirst, so the tip shows to it at most once.
 			if(isFirst){	
 				if(other.networkView.isMine){
 					Tip_fire.transform.localScale = new Vector3(1f,1f,1f);
 					// Hides after 7 s unless the close button hides it first.
 					Invoke("Hide_tip_fire",7.0f);
+					isFirst = false;
 				}
-				isFirst = false;
 			}
 		}
 	}

@@ -25,7 +25,8 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)components[0]; } }
-		public string tag { get { return tagValue; } set { tagValue = value; } }
+		// As in the engine, a tag must be named: a null tag throws.
+		public string tag { get { return tagValue; } set { tagValue = value ?? throw new ArgumentNullException("tag"); } }
 		public bool activeSelf { get { return activeSelfValue; } }
 		internal bool activeInHierarchy { get { return activeSelfValue && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		internal bool live { get { return inScene && !destroyed && activeInHierarchy; } }
