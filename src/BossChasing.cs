@@ -43,7 +43,7 @@ public class BossChasing: MonoBehaviour{
 			FindPlayer();
 			// The int overload excludes the upper bound, so the index runs from 0 to Length-1. At
 			// least one Player-tagged object must exist.
-			int sss = (int)Random.Range(0, players.Length);
+			int sss = Random.Range(0, players.Length);
 			player = players[sss].transform;
 			MoveToPlayer();
 		}

@@ -124,7 +124,7 @@ public class BossFollow : MonoBehaviour {
 	{
 		timeCount = 0;
 		isAttack = true;
-		GameObject newGrenade = (GameObject)Spawner.Spawn(grenade,transform.position,Quaternion.identity);
+		GameObject newGrenade = Spawner.Spawn(grenade,transform.position,Quaternion.identity);
 		newGrenade.transform.localScale = transform.localScale;
 		networkView.RPC("SetBoolAnimation",RPCMode.All,"Grenade",true);
 		

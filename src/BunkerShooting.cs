@@ -26,7 +26,7 @@ public class BunkerShooting : EnemyHealth {
 	IEnumerator Shooting() {
 		isFire = true;
 		float ran = UnityEngine.Random.Range(-1.5f, 1.5f);
-		GameObject instantiatedProjectile = (GameObject)Spawner.Spawn(bullet, gunPosition.position, Quaternion.Euler(new Vector3(0f, 180f, 0f)));
+		GameObject instantiatedProjectile = Spawner.Spawn(bullet, gunPosition.position, Quaternion.Euler(new Vector3(0f, 180f, 0f)));
 		instantiatedProjectile.transform.Rotate(0, 180, ran);
 		instantiatedProjectile.rigidbody2D.velocity = new Vector2 (- bulletSpeed, ran);
 		yield return new WaitForSeconds(2.5f);

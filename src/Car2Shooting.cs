@@ -66,7 +66,7 @@ public class Car2Shooting : EnemyHealth
 	void Fire(float random)
 	{
 		float dir = random;
-		GameObject go = Spawner.Spawn(bullet, gunPosition.position, Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
+		GameObject go = Spawner.Spawn(bullet, gunPosition.position, Quaternion.Euler(new Vector3(0, 0, 0)));
 		go.transform.Rotate(0, 0, 0);
 		// With the default bulletSpeed of -5, bullets travel toward negative x.
 		go.rigidbody2D.velocity = new Vector2(bulletSpeed, dir);

@@ -7,7 +7,7 @@ public class CarInvisiable : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		enemyHealthsc =(EnemyHealth) base.gameObject.GetComponentInChildren<EnemyHealth> ();
+		enemyHealthsc = gameObject.GetComponentInChildren<EnemyHealth> ();
 	}
 	
 	// Update is called once per frame

@@ -59,18 +59,18 @@ public class EnemyAttackOfMonster : MonoBehaviour
         timer += Time.deltaTime;
         if (other.CompareTag("AttackPosEnemy1") && timer >= aSEnemy1)
         {
-            StartCoroutine("Attack", Mathf.RoundToInt(10));
+            StartCoroutine("Attack", 10);
         }
 
         if (other.CompareTag("FireOfBoss") && timer >= aSBossFire)
         {
-            StartCoroutine("Attack", Mathf.RoundToInt(20));
+            StartCoroutine("Attack", 20);
         }
 
         if (other.CompareTag("BladeOfEnemy4") && timer >= aSEnemy4)
         {
 
-            StartCoroutine("Attack", Mathf.RoundToInt(10));
+            StartCoroutine("Attack", 10);
         }
     }
 
@@ -81,7 +81,7 @@ public class EnemyAttackOfMonster : MonoBehaviour
         {
             if (player1.currentHealth > 0)
             {
-                StartCoroutine("Attack", Mathf.RoundToInt(20));
+                StartCoroutine("Attack", 20);
             }
         }
 
@@ -89,7 +89,7 @@ public class EnemyAttackOfMonster : MonoBehaviour
         {
             if (player1.currentHealth > 0)
             {
-                StartCoroutine("Attack", Mathf.RoundToInt(20));
+                StartCoroutine("Attack", 20);
             }
         }
 
@@ -99,7 +99,7 @@ public class EnemyAttackOfMonster : MonoBehaviour
             pos.x = gameObject.transform.position.x - 2;
             StartCoroutine("ScalePlayer");
 
-            StartCoroutine("Attack", Mathf.RoundToInt(20));
+            StartCoroutine("Attack", 20);
         }
     }
 

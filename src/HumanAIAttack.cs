@@ -47,14 +47,14 @@ public class HumanAIAttack : MonoBehaviour {
             if (weaponType == "Gun")
             {
                 animator.SetTrigger("isFireGun");
-                newBullet = (GameObject)Spawner.Spawn(bullet, gunPosition.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+                newBullet = Spawner.Spawn(bullet, gunPosition.position, Quaternion.Euler(new Vector3(0, 0, 0)));
                 newBullet.transform.Rotate(0, 0, randomAngle);
                 newBullet.rigidbody2D.velocity = (new Vector2(speed, randomAngle));
             }
             else if (weaponType == "Pistol")
             {
                 animator.SetTrigger("FirePistol");
-                newBullet = (GameObject)Spawner.Spawn(pistolBullet, pistolPosition.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+                newBullet = Spawner.Spawn(pistolBullet, pistolPosition.position, Quaternion.Euler(new Vector3(0, 0, 0)));
                 newBullet.transform.Rotate(0, 0, randomAngle);
                 newBullet.rigidbody2D.velocity = (new Vector2(speed, randomAngle));
             }
@@ -62,7 +62,7 @@ public class HumanAIAttack : MonoBehaviour {
             {
                 // The sniper plays the pistol animation but fires from the gun muzzle.
                 animator.SetTrigger("FirePistol");
-                newBullet = (GameObject)Spawner.Spawn(sniperBullet, gunPosition.position, Quaternion.Euler(new Vector3(0, 0, 0)));
+                newBullet = Spawner.Spawn(sniperBullet, gunPosition.position, Quaternion.Euler(new Vector3(0, 0, 0)));
                 newBullet.transform.Rotate(0, 0, randomAngle);
                 newBullet.rigidbody2D.velocity = (new Vector2(speed, randomAngle));
             }
@@ -72,19 +72,19 @@ public class HumanAIAttack : MonoBehaviour {
         else if(weaponType == "Gun")
         {
             // A 180° Y rotation mirrors the bullet to face -x, matching the negated velocity.
-            newBullet = (GameObject)Spawner.Spawn(bullet, gunPosition.position, Quaternion.Euler(new Vector3(0, 180, 0)));
+            newBullet = Spawner.Spawn(bullet, gunPosition.position, Quaternion.Euler(new Vector3(0, 180, 0)));
             newBullet.transform.Rotate(0, 0, randomAngle);
             newBullet.rigidbody2D.velocity = (new Vector2(-speed, randomAngle));
         }
         else if (weaponType == "Pistol")
         {
-            newBullet = (GameObject)Spawner.Spawn(pistolBullet, pistolPosition.position, Quaternion.Euler(new Vector3(0, 180, 0)));
+            newBullet = Spawner.Spawn(pistolBullet, pistolPosition.position, Quaternion.Euler(new Vector3(0, 180, 0)));
             newBullet.transform.Rotate(0, 0, randomAngle);
             newBullet.rigidbody2D.velocity = (new Vector2(-speed, randomAngle));
         }
         else if (weaponType == "Sniper")
         {
-            newBullet = (GameObject)Spawner.Spawn(sniperBullet, gunPosition.position, Quaternion.Euler(new Vector3(0, 180, 0)));
+            newBullet = Spawner.Spawn(sniperBullet, gunPosition.position, Quaternion.Euler(new Vector3(0, 180, 0)));
             newBullet.transform.Rotate(0, 0, randomAngle);
             newBullet.rigidbody2D.velocity = (new Vector2(-speed, randomAngle));
         }

@@ -6,7 +6,7 @@ public class InvisiableGameObject : MonoBehaviour {
 	private EnemyHealth enemyHealthsc;
 	// Use this for initialization
 	void Start () {
-		enemyHealthsc = (EnemyHealth) base.gameObject.GetComponentInChildren<EnemyHealth> ();
+		enemyHealthsc = gameObject.GetComponentInChildren<EnemyHealth> ();
 	}
 
 

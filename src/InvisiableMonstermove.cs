@@ -6,7 +6,7 @@ public class InvisiableMonstermove : MonoBehaviour {
 	private Monstermove enemyHealthsc;
 	// Use this for initialization
 	void Start () {
-		enemyHealthsc = (Monstermove) base.gameObject.GetComponentInChildren<Monstermove> ();
+		enemyHealthsc = gameObject.GetComponentInChildren<Monstermove> ();
 	}
 	
 	

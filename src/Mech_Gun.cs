@@ -477,7 +477,7 @@ public class Mech_Gun : MonoBehaviour
                     {
                         StartCoroutine(GunFireClipPlay(gunFireClip, 0.12f));
                     }
-                    instantiatedProjectile = (GameObject)Spawner.Spawn(bullet,
+                    instantiatedProjectile = Spawner.Spawn(bullet,
                         transform.GetChild(indexWeapon).position, Quaternion.Euler(new Vector3(0, 0, 0)));
                     // ran is used both as degrees of tilt and as vertical velocity, so a value of
                     // 1 gives a 1 degree tilt and 1 unit/s of rise.
@@ -496,7 +496,7 @@ public class Mech_Gun : MonoBehaviour
                     {
                         StartCoroutine(GunFireClipPlay(pistolFireClip, 0.1f));
                     }
-                    instantiatedProjectile = (GameObject)Spawner.Spawn(pistolBullet,
+                    instantiatedProjectile = Spawner.Spawn(pistolBullet,
                         transform.GetChild(indexWeapon).position, Quaternion.Euler(new Vector3(0, 0, 0)));
                     instantiatedProjectile.transform.Rotate(0, 0, ran);
 
@@ -512,7 +512,7 @@ public class Mech_Gun : MonoBehaviour
                     }
                     Spawner.Spawn(shells, transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
 
-                    instantiatedProjectile = (GameObject)Spawner.Spawn(sniperBullet,
+                    instantiatedProjectile = Spawner.Spawn(sniperBullet,
                         transform.GetChild(indexWeapon).position, Quaternion.Euler(new Vector3(0, 0, 0)));
                     instantiatedProjectile.transform.Rotate(0, 0, ran);
                     instantiatedProjectile.rigidbody2D.velocity = new Vector2(speed, ran);
@@ -550,7 +550,7 @@ public class Mech_Gun : MonoBehaviour
                     {
                         StartCoroutine(GunFireClipPlay(gunFireClip, 0.12f));
                     }
-                    instantiatedProjectile = (GameObject)Spawner.Spawn(bullet,
+                    instantiatedProjectile = Spawner.Spawn(bullet,
                         transform.GetChild(indexWeapon).position, Quaternion.Euler(new Vector3(0, 180, 0)));
                     instantiatedProjectile.transform.Rotate(0, 0, ran);
                     instantiatedProjectile.rigidbody2D.velocity = new Vector2(-speed, ran);
@@ -566,7 +566,7 @@ public class Mech_Gun : MonoBehaviour
                         StartCoroutine(GunFireClipPlay(pistolFireClip, 0.1f));
                     }
                     Debug.Log(pistolBullet.name);
-                    instantiatedProjectile = (GameObject)Spawner.Spawn(pistolBullet,
+                    instantiatedProjectile = Spawner.Spawn(pistolBullet,
                         transform.GetChild(indexWeapon).position, Quaternion.Euler(new Vector3(0, 180, 0)));
                     instantiatedProjectile.transform.Rotate(0, 0, ran);
 
@@ -582,7 +582,7 @@ public class Mech_Gun : MonoBehaviour
                     }
                     Spawner.Spawn(shells, transform.position, Quaternion.Euler(new Vector3(0, 180, 0)));
 
-                    instantiatedProjectile = (GameObject)Spawner.Spawn(sniperBullet,
+                    instantiatedProjectile = Spawner.Spawn(sniperBullet,
                         transform.GetChild(indexWeapon).position, Quaternion.Euler(new Vector3(0, 180, 0)));
                     instantiatedProjectile.transform.Rotate(0, 0, ran);
 
@@ -631,7 +631,7 @@ public class Mech_Gun : MonoBehaviour
                 {
                     StartCoroutine(GunFireClipPlay(gunFireClip, 0.12f));
                 }
-                instantiatedProjectile = (GameObject)Spawner.Spawn(bullet,
+                instantiatedProjectile = Spawner.Spawn(bullet,
                     bulletGunFront.position, Quaternion.Euler(new Vector3(0, 0, 0)));
                 instantiatedProjectile.transform.Rotate(0, 0, ran);
                 instantiatedProjectile.rigidbody2D.velocity = new Vector2(speed, ran);
@@ -639,7 +639,7 @@ public class Mech_Gun : MonoBehaviour
                 {
                     StartCoroutine(GunFireClipPlay(gunFireClip, 0.12f));
                 }
-                instantiatedProjectile = (GameObject)Spawner.Spawn(bullet,
+                instantiatedProjectile = Spawner.Spawn(bullet,
                     bulletGunBack.position, Quaternion.Euler(new Vector3(0, 0, 0)));
                 instantiatedProjectile.transform.Rotate(0, 0, ran);
                 instantiatedProjectile.rigidbody2D.velocity = new Vector2(speed, ran);
@@ -653,7 +653,7 @@ public class Mech_Gun : MonoBehaviour
                 {
                     StartCoroutine(GunFireClipPlay(gunFireClip, 0.12f));
                 }
-                instantiatedProjectile = (GameObject)Spawner.Spawn(bullet,
+                instantiatedProjectile = Spawner.Spawn(bullet,
                     bulletGunFront.position, Quaternion.Euler(new Vector3(0, 180, 0)));
                 instantiatedProjectile.transform.Rotate(0, 0, ran);
                 instantiatedProjectile.rigidbody2D.velocity = new Vector2(-speed, ran);
@@ -661,7 +661,7 @@ public class Mech_Gun : MonoBehaviour
                 {
                     StartCoroutine(GunFireClipPlay(gunFireClip, 0.12f));
                 }
-                instantiatedProjectile = (GameObject)Spawner.Spawn(bullet,
+                instantiatedProjectile = Spawner.Spawn(bullet,
                     bulletGunBack.position, Quaternion.Euler(new Vector3(0, 180, 0)));
                 instantiatedProjectile.transform.Rotate(0, 0, ran);
                 instantiatedProjectile.rigidbody2D.velocity = new Vector2(-speed, ran);

@@ -54,7 +54,7 @@ public class Player_06 : MonoBehaviour {
 	/// </summary>
 	IEnumerator Fire(){
 		float ran = UnityEngine.Random.Range(-1f, 1f);
-		GameObject instantiatedProjectile = (GameObject)Spawner.Spawn(bullet, bulletSpawn.position, Quaternion.Euler(new Vector3(0f, 0f, 0f)));
+		GameObject instantiatedProjectile = Spawner.Spawn(bullet, bulletSpawn.position, Quaternion.Euler(new Vector3(0f, 0f, 0f)));
 		if(gameObject.transform.localScale.x > 0){
 			instantiatedProjectile.transform.Rotate(0, 0, ran);
 		}else{

@@ -24,7 +24,7 @@ public class ShootFromAnim : MonoBehaviour {
 	[RPC]
 	void Shoot(float random){
 		float ran = random;
-		GameObject instantiatedProjectile = (GameObject)Spawner.Spawn(bullet, gunPosition.position, Quaternion.Euler(new Vector3(0f, 0f, 0f)));
+		GameObject instantiatedProjectile = Spawner.Spawn(bullet, gunPosition.position, Quaternion.Euler(new Vector3(0f, 0f, 0f)));
 		instantiatedProjectile.transform.Rotate(0, 0, 0);
 		// Parent scale x picks the side: -1 gives a velocity of (-5, random).
 		instantiatedProjectile.rigidbody2D.velocity = new Vector2 (5f * parentObject.localScale.x, ran);

@@ -66,7 +66,7 @@ public class datashopv3 : MonoBehaviour
 	/// </summary>
 	public static Items GetByID(int id)
 	{
-		return datashopv3.dataItem.Find((Items m) => m.itemId == id);
+		return datashopv3.dataItem.Find(m => m.itemId == id);
 	}
 
 	/// <summary>
@@ -75,7 +75,7 @@ public class datashopv3 : MonoBehaviour
 	/// </summary>
 	public static List<Items> GetByTag(string tag)
 	{
-		return datashopv3.dataItem.FindAll((Items m) => m.tag == tag);
+		return datashopv3.dataItem.FindAll(m => m.tag == tag);
 	}
 
 	/// <summary>

@@ -45,13 +45,13 @@ public class variable : MonoBehaviour {
 		// degrees about y and gives +bulletSpeed.
 		if(isLeftFire)
 		{
-			instantiatedProjectile = (GameObject)Spawner.Spawn(bullet, gunPosition.position, Quaternion.Euler(new Vector3(0f, 0f, 0f)));
+			instantiatedProjectile = Spawner.Spawn(bullet, gunPosition.position, Quaternion.Euler(new Vector3(0f, 0f, 0f)));
 			instantiatedProjectile.transform.Rotate(0, 0, -ran);
 			instantiatedProjectile.rigidbody2D.velocity = new Vector2 (- bulletSpeed, ran);
 		}
 		else
 		{
-			instantiatedProjectile = (GameObject)Spawner.Spawn(bullet, gunPosition.position, Quaternion.Euler(new Vector3(0f, 180f, 0f)));
+			instantiatedProjectile = Spawner.Spawn(bullet, gunPosition.position, Quaternion.Euler(new Vector3(0f, 180f, 0f)));
 			instantiatedProjectile.transform.Rotate(0, 0, ran);
 			instantiatedProjectile.rigidbody2D.velocity = new Vector2 (bulletSpeed, ran);
 		}
