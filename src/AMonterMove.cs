@@ -28,7 +28,6 @@ public class AMonterMove : Monstermove {
 		isDieGas = false;
 		isSendEx = false;
 		animator = gameObject.GetComponent<Animator>();
-		GameObject p = GameObject.FindWithTag("Player");
 		dieParticle = gameObject.GetComponentInChildren<ParticleSystem>();
 	}
 	void SendExToPlayer(){
@@ -120,9 +119,6 @@ public class AMonterMove : Monstermove {
 	void OnTriggerEnter2D(Collider2D coll){
 		if(coll.CompareTag("Bullet")||coll.CompareTag("PistolBullet")||coll.CompareTag("SniperBullet")||coll.CompareTag("grenade")){
 			AudioSource.PlayClipAtPoint(enemyHurtClip[0],this.transform.position,0.1f);
-			Vector2 effectPosition;
-			effectPosition.x = gameObject.transform.position.x ;
-			effectPosition.y = gameObject.transform.position.y + 1;
 			StartCoroutine(EmitterEmit(BloodEnemy1_1,0.1f));
 			StartCoroutine(EmitterEmit(BloodEnemy1_2,0.1f));
 			// Hits count only while health is positive. From 1000, a sniper hit leaves 100 and a

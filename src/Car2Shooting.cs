@@ -65,10 +65,9 @@ public class Car2Shooting : EnemyHealth
 	[RPC]
 	void Fire(float random)
 	{
-		float dir = random;
 		GameObject go = Spawner.Spawn(bullet, gunPosition.position, Quaternion.Euler(new Vector3(0, 0, 0)));
 		go.transform.Rotate(0, 0, 0);
 		// With the default bulletSpeed of -5, bullets travel toward negative x.
-		go.rigidbody2D.velocity = new Vector2(bulletSpeed, dir);
+		go.rigidbody2D.velocity = new Vector2(bulletSpeed, random);
 	}
 }

@@ -95,8 +95,6 @@ public class EnemyAttackOfMonster : MonoBehaviour
 
         else if (other.CompareTag("car"))
         {
-            Vector3 pos = new Vector3(0, 0, 0);
-            pos.x = gameObject.transform.position.x - 2;
             StartCoroutine("ScalePlayer");
 
             StartCoroutine("Attack", 20);

@@ -57,7 +57,6 @@ public class EnemyHealth : Monstermove {
 		isDie=false;
 		isSendEx = false;
 		stop = gameObject.GetComponent<EnemyFindPlayer>();
-		GameObject player = GameObject.FindWithTag("Player");
 		dieParticle=gameObject.GetComponentInChildren<ParticleSystem>();
 		
 		if(isBoss)
@@ -242,10 +241,6 @@ public class EnemyHealth : Monstermove {
 			|| coll.CompareTag("xPistolBullet")
 			|| coll.CompareTag("xSniperBullet"))
 		{
-			Vector2 pos;
-			pos = new Vector2();
-			pos.x = this.gameObject.transform.position.x;
-			pos.y = this.gameObject.transform.position.y + 1;
 			StartCoroutine(EmitterEmit(BloodEnemy1_1, 0.1f));
 			StartCoroutine(EmitterEmit(BloodEnemy1_2, 0.1f));
 			

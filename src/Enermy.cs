@@ -33,7 +33,6 @@ public class Enermy : MonoBehaviour {
 	void Start() 
 	{
 		animator = gameObject.GetComponent<Animator> ();
-		GameObject player = GameObject.FindWithTag("Player");
 		dieParticle=gameObject.GetComponentInChildren<ParticleSystem>();
 	}
 	

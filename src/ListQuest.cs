@@ -14,7 +14,6 @@ public class ListQuest : MonoBehaviour {
 	public AudioClip clip;
 	// Use this for initialization
 	void Start () {
-		props = new Dictionary<string, Property>();
 		// Shares the dictionary with Achieve, so changes made there show up here without copying.
 		props=Achieve.Instance.mProps;
 		displayProps = new Dictionary<string, Property>(); 

@@ -114,9 +114,9 @@ public class Mech_Gun : MonoBehaviour
         // Sent every frame. Mech and Player only swap the animator when the state changes, so
         // repeats do nothing.
         if (scriptPlayer.isMech)
-            networkView.RPC("Mech", RPCMode.All, new object[] { });
+            networkView.RPC("Mech", RPCMode.All);
         else
-            networkView.RPC("Player", RPCMode.All, new object[] { });
+            networkView.RPC("Player", RPCMode.All);
 		
 		
         // Only the owner reads input beyond this point.
@@ -310,7 +310,7 @@ public class Mech_Gun : MonoBehaviour
                 }
                 else
                 {
-                    networkView.RPC("StopParticle", RPCMode.All, new object[] { });
+                    networkView.RPC("StopParticle", RPCMode.All);
                     // The empty-click sound plays once per trigger hold. It is re-armed when J is
                     // released.
                     if (!isOutAmmo)
@@ -323,7 +323,7 @@ public class Mech_Gun : MonoBehaviour
             }
             else
             {
-                networkView.RPC("StopParticle", RPCMode.All, new object[] { });
+                networkView.RPC("StopParticle", RPCMode.All);
                 isOutAmmo = false;
                 networkView.RPC("RPCSetBoolAnimation", RPCMode.All, "isFireGunWalk", false);
                 networkView.RPC("RPCSetBoolAnimation", RPCMode.All, "isFireGun", false);
@@ -345,11 +345,11 @@ public class Mech_Gun : MonoBehaviour
                     networkView.RPC("Shoot", RPCMode.All, scriptPlayer.isTurnLeft, scriptPlayer.currentWeapon.itemType, randomShot, scriptPlayer.isMech);
                     if (animator.GetBool("isWalk"))
                     {
-                        networkView.RPC("FirePistolWalkAnimation", RPCMode.All, new object[] { });
+                        networkView.RPC("FirePistolWalkAnimation", RPCMode.All);
                     }
                     else
                     {
-                        networkView.RPC("FirePistolAnimation", RPCMode.All, new object[] { });
+                        networkView.RPC("FirePistolAnimation", RPCMode.All);
                     }
                 }
                 else
@@ -375,11 +375,11 @@ public class Mech_Gun : MonoBehaviour
             {
                 if (animator.GetBool("isWalk"))
                 {
-                    networkView.RPC("WalkKnifeAnimation", RPCMode.All, new object[] { });
+                    networkView.RPC("WalkKnifeAnimation", RPCMode.All);
                 }
                 else
                 {
-                    networkView.RPC("IdleKnifeAnimation", RPCMode.All, new object[] { });
+                    networkView.RPC("IdleKnifeAnimation", RPCMode.All);
                 }
 			}
 		}
@@ -394,11 +394,11 @@ public class Mech_Gun : MonoBehaviour
         {
             if (animator.GetBool("isWalk"))
             {
-                networkView.RPC("WalkKnifeAnimation", RPCMode.All, new object[] { });
+                networkView.RPC("WalkKnifeAnimation", RPCMode.All);
             }
             else
             {
-                networkView.RPC("IdleKnifeAnimation", RPCMode.All, new object[] { });
+                networkView.RPC("IdleKnifeAnimation", RPCMode.All);
             }
 		}
     }
@@ -414,11 +414,11 @@ public class Mech_Gun : MonoBehaviour
             {
                 if (animator.GetBool("isWalk"))
                 {
-                    networkView.RPC("WalkReloadAnimation", RPCMode.All, new object[] { });
+                    networkView.RPC("WalkReloadAnimation", RPCMode.All);
                 }
                 else
                 {
-                    networkView.RPC("IdleReloadAnimation", RPCMode.All, new object[] { });
+                    networkView.RPC("IdleReloadAnimation", RPCMode.All);
 
 
                 }
@@ -427,11 +427,11 @@ public class Mech_Gun : MonoBehaviour
             {
                 if (animator.GetBool("isWalk"))
                 {
-                    networkView.RPC("WalkReloadPistolAnimation", RPCMode.All, new object[] { });
+                    networkView.RPC("WalkReloadPistolAnimation", RPCMode.All);
                 }
                 else
                 {
-                    networkView.RPC("IdleReloadPistolAnimation", RPCMode.All, new object[] { });
+                    networkView.RPC("IdleReloadPistolAnimation", RPCMode.All);
                 }
             }
         }
@@ -455,15 +455,12 @@ public class Mech_Gun : MonoBehaviour
         }
     }
     
-    IEnumerator PlayGun(float randomBullet)
+    IEnumerator PlayGun(float ran)
     {
         if (!scriptPlayer.isMech)
         {
             // Runs on every client that receives Shoot, so each copy counts its own ammo down.
             currentBulet--;
-            Items current = scriptPlayer.currentWeapon;
-
-            float ran = randomBullet;
             isShoot = true;
             GameObject instantiatedProjectile;
             if (!isLeft)
@@ -616,8 +613,6 @@ public class Mech_Gun : MonoBehaviour
         }
         else
         {//mech
-
-            float ran = randomBullet;
             isShoot = true;
             StartCoroutine(MuzzleFlash(0.1f));
 

@@ -40,7 +40,6 @@ public class Monster5move : Monstermove {
 		isDie = false;
 		isDieGas = false;
 		animator = gameObject.GetComponent <Animator>();
-		GameObject player = GameObject.FindWithTag ("Player");
 	}
 
 	void Update () {
@@ -132,10 +131,6 @@ public class Monster5move : Monstermove {
 	void OnTriggerEnter2D(Collider2D coll) {
 		if(coll.CompareTag("Bullet") || coll.CompareTag("PistolBullet") || coll.CompareTag("SniperBullet") || coll.CompareTag("grenade"))
 		{
-			Vector2 rr;
-			rr = new Vector2();
-			rr.x = this.gameObject.transform.position.x;
-			rr.y = this.gameObject.transform.position.y + 1;
 			StartCoroutine(EmitterEmit(BloodEnemy1_1, 0.1f));
 			StartCoroutine(EmitterEmit(BloodEnemy1_2, 0.1f));
 			// Blood shows on every hit, but sound and damage only while mau is above zero. From

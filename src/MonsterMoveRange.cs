@@ -47,8 +47,6 @@ public class MonsterMoveRange : Monstermove {
 		isDie = false;
 		isDieGas = false;
 		animator = gameObject.GetComponent<Animator>();
-		
-		GameObject player = GameObject.FindWithTag("Player");
 	}
 	
 	// SendNumberOfEnemies
@@ -214,11 +212,6 @@ public class MonsterMoveRange : Monstermove {
 			|| coll.CompareTag("grenade") || coll.CompareTag("knife") || coll.CompareTag("xBullet")
 			|| coll.CompareTag("xPistolBullet") || coll.CompareTag("xSniperBullet")){
 		
-			Vector2 spawnPositionBlood;
-			spawnPositionBlood = new Vector2();
-			spawnPositionBlood.x = this.gameObject.transform.position.x;
-			spawnPositionBlood.y = this.gameObject.transform.position.y + 1f;
-			
 			StartCoroutine(EmitterEmit(BloodEnemy1_1,.1f));
 			StartCoroutine(EmitterEmit(BloodEnemy1_2,.1f));
 			

@@ -104,10 +104,9 @@ public class datashopv3 : MonoBehaviour
 		{
 			charactor
 		});
-		string[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		for (int i = 0; i < array.Length; i++)
 		{
-			string item = array2[i];
+			string item = array[i];
 			if (item != null)
 			{
 				list.Add(item);
