@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 
 [Serializable]
-public partial class DeadTime : MonoBehaviour
+public class DeadTime : MonoBehaviour
 {
     public float deadTime;
 

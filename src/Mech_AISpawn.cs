@@ -8,7 +8,7 @@ public class Mech_AISpawn : MonoBehaviour {
 	public Transform tranformGO;
 	private int Count;
 	private int countBonus;
-	public Mech_AISpawn.AISpawn[] Enemy;
+	public AISpawn[] Enemy;
 
 	public bool bonusSpawn  = true;
 	private int numberOfPlayer;

@@ -10,7 +10,7 @@ public class SoundManager : MonoBehaviour
 	private void Start()
 	{
 		// Found by name; renaming PlaySound stops playback.
-		base.InvokeRepeating("PlaySound", 1f, 5f);
+		InvokeRepeating("PlaySound", 1f, 5f);
 	}
 
 	public void PlaySound()

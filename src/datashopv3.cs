@@ -57,7 +57,7 @@ public class datashopv3 : MonoBehaviour
 		itemList.Add(new Items(1003, "OnFire", "Shop/", "menu_mech_selection_03", "Images/icon_character/hover_mech03", "lvl 15", 2, 0, 0, 0, "weaponanimation", 1f, "Robo", "USA", "Mech", 600f, 0, 1));
 		itemList.Add(new Items(1004, "Phantoms", "Shop/", "menu_mech_selection_04", "Images/icon_character/hover_mech04", "lvl 14", 3, 0, 0, 0, "weaponanimation", 1f, "Robo", "USA", "Mech", 700f, 0, 1));
 		// Assigned only after the list is filled, so dataItem never holds a partial catalogue.
-		datashopv3.dataItem = itemList;
+		dataItem = itemList;
 	}
 
 	/// <summary>
@@ -66,7 +66,7 @@ public class datashopv3 : MonoBehaviour
 	/// </summary>
 	public static Items GetByID(int id)
 	{
-		return datashopv3.dataItem.Find(m => m.itemId == id);
+		return dataItem.Find(m => m.itemId == id);
 	}
 
 	/// <summary>
@@ -75,7 +75,7 @@ public class datashopv3 : MonoBehaviour
 	/// </summary>
 	public static List<Items> GetByTag(string tag)
 	{
-		return datashopv3.dataItem.FindAll(m => m.tag == tag);
+		return dataItem.FindAll(m => m.tag == tag);
 	}
 
 	/// <summary>
