@@ -43,17 +43,17 @@ public class AIFindEnemy : MonoBehaviour {
     /// </summary>
     public GameObject NearestPlayer(GameObject[] mangPlayers, out float khoangcach)
     {
-        GameObject vitri = mangPlayers[0];
+        GameObject minPlayer = mangPlayers[0];
         khoangcach = Vector3.Distance(mangPlayers[0].transform.position, transform.position);
         for (int i = 1; i < mangPlayers.Length; i++)
         {
             if (khoangcach >= Vector3.Distance(mangPlayers[i].transform.position, transform.position))
             {
                 khoangcach = Vector3.Distance(mangPlayers[i].transform.position, transform.position);
-                vitri = mangPlayers[i];
+                minPlayer = mangPlayers[i];
             }
         }
-        return vitri;
+        return minPlayer;
     }
 
     void Update()

@@ -170,8 +170,8 @@ public class AMonterMove : Monstermove {
 		}
 	}
 	[RPC]
-	private void TakeDamage(int mount){
-		mau = mau - mount;
+	private void TakeDamage(int amount){
+		mau = mau - amount;
 	}
 	IEnumerator DieParticles(float second){
 		yield return new WaitForSeconds(second);

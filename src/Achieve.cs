@@ -10,14 +10,14 @@ using System.Collections.Generic;
 public class Achieve : MonoBehaviour {
 	public static Achieve Instance;
 	public Dictionary<string, Property> mProps;
-	int d = 0;
+	int count = 0;
 		
 	/// <summary>
 	/// Redefining an existing name replaces its entry, so the last definition of a key wins.
 	/// </summary>
 	public void defineProperty( string theName, string theImage,  int theInitialValue,
-		                     string theaActivationMode,int theValue, string theTags,bool theIsActive,int theDiamon,int theReward ) {		
-		mProps [ theName ] = new Property ( theName , theImage,theInitialValue , theaActivationMode, theValue,theTags, theIsActive,theDiamon,theReward );
+		                     string theDescription,int theValue, string theTags,bool theIsActive,int theDiamon,int theReward ) {		
+		mProps [ theName ] = new Property ( theName , theImage,theInitialValue , theDescription, theValue,theTags, theIsActive,theDiamon,theReward );
 		
 	}
 	
@@ -257,15 +257,15 @@ public class Achieve : MonoBehaviour {
 	/// </summary>
 	public int CountQuest()
 	{
-		d = 0;
+		count = 0;
 		foreach (KeyValuePair<string, Property> a in mProps)
 		{
 			if (PlayerPrefs.HasKey(a.Key + "reward")
 			 && a.Value.mReward == 1 )
 			{
-				d++;
+				count++;
 			}
 		}
-		return d;
+		return count;
 	}
 }

@@ -43,8 +43,8 @@ public class BossChasing: MonoBehaviour{
 			FindPlayer();
 			// The int overload excludes the upper bound, so the index runs from 0 to Length-1. At
 			// least one Player-tagged object must exist.
-			int sss = Random.Range(0, players.Length);
-			player = players[sss].transform;
+			int index = Random.Range(0, players.Length);
+			player = players[index].transform;
 			MoveToPlayer();
 		}
 		else{

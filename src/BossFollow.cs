@@ -33,17 +33,17 @@ public class BossFollow : MonoBehaviour {
 	
 	public GameObject NearestPlayer (GameObject[] mangPlayers , out float khoangcach)
 	{
-		GameObject mindis = mangPlayers[0];
+		GameObject minPlayer = mangPlayers[0];
 		khoangcach = Vector3.Distance(mangPlayers[0].transform.position,transform.position);
 		for (int i=1;i<mangPlayers.Length;i++)
 		{
 			if (khoangcach >= Vector3.Distance(mangPlayers[i].transform.position,transform.position))
 			{
 				khoangcach = Vector3.Distance(mangPlayers[i].transform.position,transform.position);
-				mindis = mangPlayers[i];
+				minPlayer = mangPlayers[i];
 			}
 		}
-		return mindis;
+		return minPlayer;
 	}
 	
 	void Update () {

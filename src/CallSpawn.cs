@@ -8,15 +8,15 @@ public class CallSpawn : MonoBehaviour {
 
 	/// <summary>
 	/// Snaps a Player or snippereye to this object's x and keeps its own y. z becomes 0 because
-	/// vtem starts zeroed.
+	/// position starts zeroed.
 	/// </summary>
 	public  void OnTriggerEnter2D(Collider2D other){
 		if (other.gameObject.tag == "Player"||other.gameObject.tag == "snippereye") {
-			Vector3 vtem;
-			vtem = new Vector3 ();
-			vtem.x = this.gameObject.transform.position.x ;
-			vtem.y = other.gameObject.transform.position.y ;
-			other.gameObject.transform.position = vtem;
+			Vector3 position;
+			position = new Vector3 ();
+			position.x = this.gameObject.transform.position.x ;
+			position.y = other.gameObject.transform.position.y ;
+			other.gameObject.transform.position = position;
 		}
 	}
 

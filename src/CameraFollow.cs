@@ -33,7 +33,7 @@ public class CameraFollow : MonoBehaviour {
 
 		// With the factor 5 * deltaTime at 60 fps, each frame covers about 8% of the remaining
 		// gap.
-		transform.position = Vector3.Lerp (transform.position, a, 5 * Time.deltaTime);
+		transform.position = Vector3.Lerp (transform.position, target, 5 * Time.deltaTime);
 		// The side walls sit 12 units left and 5 units right of the camera x. The top and bottom
 		// walls sit at y 3.3 and -5.
 		collLeft.transform.localPosition = new Vector3 (transform.position.x - 12, 0, 0);
@@ -42,7 +42,7 @@ public class CameraFollow : MonoBehaviour {
 		collTop.transform.localPosition = new Vector3 (transform.position.x, 3.3f, 0);
 		collBot.transform.localPosition = new Vector3 (transform.position.x, -5, 0);
 	}
-	Vector3 a = new Vector3 (0, 0, 0);
+	Vector3 target = new Vector3 (0, 0, 0);
 	public void ObjectCamera(GameObject[] mangPlayers){
 		// Only the first player is read, so (max + min) / 2 equals that player's x.
 		max = mangPlayers[0].transform.position.x;
@@ -50,15 +50,15 @@ public class CameraFollow : MonoBehaviour {
 		maxY = mangPlayers [0].transform.position.y;
 
 		if (isMove) {
-			a.x = (max + min) / 2;
+			target.x = (max + min) / 2;
 
-			a.y = 0f;
-			a.z = -10f;
-			a = new Vector3 (a.x, Mathf.Clamp (maxY, 0, 3f), -10);
+			target.y = 0f;
+			target.z = -10f;
+			target = new Vector3 (target.x, Mathf.Clamp (maxY, 0, 3f), -10);
 		} else {
 			// Both clamp bounds are the same, which pins x to triggerSpawn. This is how the camera
 			// is locked.
-			a = new Vector3 (Mathf.Clamp (max, triggerSpawn.transform.position.x, triggerSpawn.transform.position.x), Mathf.Clamp (maxY, 0, 3f), -10);
+			target = new Vector3 (Mathf.Clamp (max, triggerSpawn.transform.position.x, triggerSpawn.transform.position.x), Mathf.Clamp (maxY, 0, 3f), -10);
 		}
 
 	}

@@ -29,7 +29,7 @@ public class CameraSingle : MonoBehaviour {
 		if (players != null) {
 		}
 		
-		transform.position = Vector3.Lerp (transform.position, a, 5 * Time.deltaTime);
+		transform.position = Vector3.Lerp (transform.position, target, 5 * Time.deltaTime);
 		collLeft.transform.localPosition = new Vector3 (transform.position.x - 12, 0, 0);
 		collRight.transform.localPosition = new Vector3 (transform.position.x + 5, 0, 0);
 		
@@ -39,7 +39,7 @@ public class CameraSingle : MonoBehaviour {
 	/// <summary>
 	/// Starts at z 0. Until ObjectCamera runs, the camera eases toward the origin.
 	/// </summary>
-	Vector3 a = new Vector3 (0, 0, 0);
+	Vector3 target = new Vector3 (0, 0, 0);
 	/// <summary>
 	/// mangPlayers must not be empty, because index 0 is read. Only that first entry is used.
 	/// </summary>
@@ -50,14 +50,14 @@ public class CameraSingle : MonoBehaviour {
 		
 		if (isMove) {
 			Debug.Log (max + min);
-			a.x = (max + min) / 2;
+			target.x = (max + min) / 2;
 			
-			a.y = 0f;
-			a.z = -10f;
-			a = new Vector3 (a.x, Mathf.Clamp (maxY, 0, 3f), -10);
+			target.y = 0f;
+			target.z = -10f;
+			target = new Vector3 (target.x, Mathf.Clamp (maxY, 0, 3f), -10);
 		} else {
 			// Equal clamp bounds pin x to triggerSpawn, locking the camera there.
-			a = new Vector3 (Mathf.Clamp (max, triggerSpawn.transform.position.x, triggerSpawn.transform.position.x), Mathf.Clamp (maxY, 0, 3f), -10);
+			target = new Vector3 (Mathf.Clamp (max, triggerSpawn.transform.position.x, triggerSpawn.transform.position.x), Mathf.Clamp (maxY, 0, 3f), -10);
 		}
 		
 	}

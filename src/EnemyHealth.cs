@@ -328,10 +328,10 @@ public class EnemyHealth : Monstermove {
 	}
 	
 	[RPC]
-	public void TakeDamage(int mount)
+	public void TakeDamage(int amount)
 	{
 		// The bar is refreshed after subtracting, so it shows health as it is after this hit.
-		mau -= mount;
+		mau -= amount;
 		UpdateHealthBar();
 	}
 	

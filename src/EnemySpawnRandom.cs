@@ -28,52 +28,52 @@ public class EnemySpawnRandom : MonoBehaviour {
     {
         if(Count < size)
         {
-            int rd = Random.Range(0, Enemy.Length);
-            Vector3 k;
-            k = new Vector3();
-            // Integer Random.Range excludes the upper bound, so n is 0 to 3. Cases 0 and 1 share a
-            // point, giving (13, 2) a 50% chance and each other point 25%.
-            var n = Random.Range(0, 4);
-            switch (n)
+            int enemyIndex = Random.Range(0, Enemy.Length);
+            Vector3 spawnPosition;
+            spawnPosition = new Vector3();
+            // Integer Random.Range excludes the upper bound, so spot is 0 to 3. Cases 0 and 1 share
+            // a point, giving (13, 2) a 50% chance and each other point 25%.
+            var spot = Random.Range(0, 4);
+            switch (spot)
             {
                 case 0:
                 {
-                    k.x = 13;
-                    k.y = 2.0f;
+                    spawnPosition.x = 13;
+                    spawnPosition.y = 2.0f;
                     break;
                 }
                     
                 case 1:
                     {
-                        k.x = 13;
-                        k.y=2.0f;
+                        spawnPosition.x = 13;
+                        spawnPosition.y=2.0f;
                         break;
                     }
                     
                 case 2:
                     {
-                        k.x = -13;
-                        k.y = -3.0f;
+                        spawnPosition.x = -13;
+                        spawnPosition.y = -3.0f;
                         break;
                     }
                     
                 case 3:
                     {
-                        k.x = 13;
-                        k.y = -3.0f;
+                        spawnPosition.x = 13;
+                        spawnPosition.y = -3.0f;
                         break;
                     }
                     
                 default:
                     {
-                        k.x = 13;
-                        k.y = -3.0f;
+                        spawnPosition.x = 13;
+                        spawnPosition.y = -3.0f;
                         break;
                     }
             }
             
             
-            Instantiate(Enemy[rd], k, Quaternion.identity);
+            Instantiate(Enemy[enemyIndex], spawnPosition, Quaternion.identity);
 
             Count++;
         }

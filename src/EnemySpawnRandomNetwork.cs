@@ -31,35 +31,35 @@ public class EnemySpawnRandomNetwork : MonoBehaviour
 	{ 
 		if (Count < size)
 		{ 
-			int t0 = Random.Range (0, Enemy.Length);
-            Vector3 v0;
-            v0 = new Vector3();
+			int enemyIndex = Random.Range (0, Enemy.Length);
+            Vector3 spawnPosition;
+            spawnPosition = new Vector3();
             // Range gives 0 to 3. Cases 0 and 1 share a spot, so (13, 2) comes up half the time
             // and (-13, -3) and (13, -3) a quarter each.
-            int t = Random.Range(0, 4);
-            switch (t) { 
+            int spot = Random.Range(0, 4);
+            switch (spot) { 
                 case 0:
-                    v0.x = 13F;
-                    v0.y = 2F;
+                    spawnPosition.x = 13F;
+                    spawnPosition.y = 2F;
                     break;
                 case 1:
-                    v0.x = 13F;
-                    v0.y = 2F;
+                    spawnPosition.x = 13F;
+                    spawnPosition.y = 2F;
                     break;
                 case 2:
-                    v0.x = -13F;
-                    v0.y = -3F;
+                    spawnPosition.x = -13F;
+                    spawnPosition.y = -3F;
                     break;
                 case 3:
-                    v0.x = 13F;
-                    v0.y = -3F;
+                    spawnPosition.x = 13F;
+                    spawnPosition.y = -3F;
                     break;
                 default:
-                    v0.x = 13F;
-                    v0.y = -3F;
+                    spawnPosition.x = 13F;
+                    spawnPosition.y = -3F;
                     break;
             }
-			Network.Instantiate (Enemy [t0], v0, Quaternion.identity, 0);
+			Network.Instantiate (Enemy [enemyIndex], spawnPosition, Quaternion.identity, 0);
 			Count = Count + 1;
 		}
 		else

@@ -116,10 +116,10 @@ public class Enermy : MonoBehaviour {
 	}
 
 	[RPC]
-	void TakeDamage(int mount)
+	void TakeDamage(int amount)
 	{
 		// There is no floor, so health can go below zero.
-		helth-= mount;
+		helth-= amount;
 	}
 
 	[RPC]

@@ -22,10 +22,10 @@ bool isFlip;
 	}
 	void Flips(){
 		isFlip = true;
-		Vector3 CVscale = objectFlip.localScale;
+		Vector3 scale = objectFlip.localScale;
 		// Negating x scale mirrors the object and its children.
-		CVscale.x *= -1f;
-		objectFlip.localScale = CVscale;
+		scale.x *= -1f;
+		objectFlip.localScale = scale;
 	}
 	void FalseFlip(){
 		isFlip = false;

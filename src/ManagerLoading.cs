@@ -4,7 +4,7 @@ public class ManagerLoading : MonoBehaviour {
 	public GameObject x;
 	// Use this for initialization
 	void Start () {
-		Invoke ("x0", 1f);
+		Invoke ("EnableSpawner", 1f);
 	}
 	
 	// Update is called once per frame
@@ -14,7 +14,7 @@ public class ManagerLoading : MonoBehaviour {
 	/// <summary>
 	/// Runs one second after Start. Only the server enables the spawner.
 	/// </summary>
-	void x0(){
+	void EnableSpawner(){
 		if (Network.isServer) {
 			x.GetComponent<EnemySpawnRandomNetwork>().enabled = true;
 		}

@@ -148,31 +148,31 @@ public class Mech_Gun : MonoBehaviour
 		scriptPlayer.listWeapon.Clear();
 		if (scriptPlayer.listWeapon.Count < 5)
 		{
-			string a = PlayerPrefs.GetString("SMG");
-            string b = PlayerPrefs.GetString("Pistol");
-            string c = PlayerPrefs.GetString("Knife");
+			string smgId = PlayerPrefs.GetString("SMG");
+            string pistolId = PlayerPrefs.GetString("Pistol");
+            string knifeId = PlayerPrefs.GetString("Knife");
 
             // A missing or too short saved ID falls back to the default item. int.Parse throws on
             // any non-numeric saved value.
-            if (a.Length < 2)
+            if (smgId.Length < 2)
             {
-                a = "001";
+                smgId = "001";
             }
-            if (b.Length < 2)
+            if (pistolId.Length < 2)
             {
-                b = "301";
+                pistolId = "301";
             }
-            if (c.Length < 2)
+            if (knifeId.Length < 2)
             {
-                c = "401";
+                knifeId = "401";
             }
 
-		Items b1 = datashopv3.GetByID(int.Parse(a));
-		Items b2 = datashopv3.GetByID(int.Parse(b));
-		Items b3 = datashopv3.GetByID(int.Parse(c));
-		scriptPlayer.listWeapon.Add("SMG",b1);
-		scriptPlayer.listWeapon.Add("Pistol",b2);
-		scriptPlayer.listWeapon.Add("Knife",b3);
+		Items smg = datashopv3.GetByID(int.Parse(smgId));
+		Items pistol = datashopv3.GetByID(int.Parse(pistolId));
+		Items knife = datashopv3.GetByID(int.Parse(knifeId));
+		scriptPlayer.listWeapon.Add("SMG",smg);
+		scriptPlayer.listWeapon.Add("Pistol",pistol);
+		scriptPlayer.listWeapon.Add("Knife",knife);
         scriptPlayer.listWeapon.Add("Electric", new Items(701, "default", "Weapon/pack_01/", "pack01_electricgun_default", "Weapon/Hover/hover_default", "Des", 10, 400, 1900, 5, "weaponanimation", 0.175f, "Electric", "VN", "Electric", 1000, 1, 1));
         scriptPlayer.listWeapon.Add("Gas", new Items(702, "default", "Weapon/pack_01/", "pack01_flamethrower_default", "Weapon/Hover/hover_default", "Des", 10, 400, 1900, 5, "weaponanimation", 0.175f, "Gas", "VN", "Gas", 1000, 1, 1)); 
             
@@ -694,11 +694,11 @@ public class Mech_Gun : MonoBehaviour
         electricParticle.Stop();
     }
     [RPC]
-    void GrenadeAnimation(bool left,bool isMechss)
+    void GrenadeAnimation(bool left,bool isMech)
     {
         // Takes the sender's mech state so every client picks the same projectile, a grenade or a
         // rocket.
-        scriptPlayer.isMech = isMechss;
+        scriptPlayer.isMech = isMech;
         animator.SetTrigger("Grenade");
         StartCoroutine("DelayGrenade", left);
 
@@ -785,11 +785,11 @@ public class Mech_Gun : MonoBehaviour
         transform.GetComponent<SpriteRenderer>().sprite = myTexture;
     }
     [RPC]
-    void Shoot(bool direction, string itemType, float random,bool isMechss)
+    void Shoot(bool direction, string itemType, float random,bool isMech)
     {
         // Takes the sender's mech state and facing so remote copies run the same PlayGun branch as
         // the owner.
-        scriptPlayer.isMech = isMechss;
+        scriptPlayer.isMech = isMech;
         isLeft = direction;
         weaponType = itemType;
         StartCoroutine("PlayGun", random);

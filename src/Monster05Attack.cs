@@ -15,12 +15,12 @@ public class Monster05Attack : MonoBehaviour {
 			if (isShotting == false){
 				isShotting = true;
 				animator.SetTrigger("shotup");
-				// These use the integer overload, so xx is -3..2 and yy is 10..16.
-				float xx = Random.Range(-3, 3);
-				float yy = Random.Range(10, 17);
+				// These use the integer overload, so offsetX is -3..2 and offsetY is 10..16.
+				float offsetX = Random.Range(-3, 3);
+				float offsetY = Random.Range(10, 17);
 				// Only the server sends the shot, so every peer spawns the same single bullet.
 				if (Network.isServer)
-					this.networkView.RPC("Shoot", RPCMode.All, xx, yy);
+					this.networkView.RPC("Shoot", RPCMode.All, offsetX, offsetY);
 				StartCoroutine("BulletDown");
 			}
 		}
@@ -32,13 +32,13 @@ public class Monster05Attack : MonoBehaviour {
 	}
 	
 	[RPC]
-	void Shoot(float xx, float yy){
-		Vector3 vt;
-		vt = new Vector3();
-		// For example, a monster at (10, 0) with xx 2 and yy 12 spawns at (8, 12).
-		vt.x = this.gameObject.transform.position.x - xx ;
-		vt.y = this.gameObject.transform.position.y + yy;
-		Instantiate(bulletDown, vt, this.gameObject.transform.rotation);
+	void Shoot(float offsetX, float offsetY){
+		Vector3 spawnPosition;
+		spawnPosition = new Vector3();
+		// For example, a monster at (10, 0) with offsetX 2 and offsetY 12 spawns at (8, 12).
+		spawnPosition.x = this.gameObject.transform.position.x - offsetX ;
+		spawnPosition.y = this.gameObject.transform.position.y + offsetY;
+		Instantiate(bulletDown, spawnPosition, this.gameObject.transform.rotation);
 	}
 
 }

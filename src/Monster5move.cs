@@ -77,9 +77,9 @@ public class Monster5move : Monstermove {
 					GameObject dieGasAnimationPlay = (GameObject)Instantiate (dieGasAnimation, transform.position, Quaternion.Euler (0f, 0f, 0f));
 					// A mirrored monster gets a mirrored effect, because its scale is copied with
 					// x set to -1.
-					Vector3 temp = transform.localScale;
-					temp.x = -1;
-					dieGasAnimationPlay.transform.localScale = temp;
+					Vector3 scale = transform.localScale;
+					scale.x = -1;
+					dieGasAnimationPlay.transform.localScale = scale;
 					Destroy (dieGasAnimationPlay, 6);
 					gameObject.transform.localScale = new Vector3(0,0,0);
 				}
@@ -188,8 +188,8 @@ public class Monster5move : Monstermove {
 	/// A negative amount raises mau.
 	/// </summary>
 	[RPC]
-	void TakeDamage(int mount){
-		mau = mau - mount;
+	void TakeDamage(int amount){
+		mau = mau - amount;
 	}
 	
 	IEnumerator DestroyAfterSecond(float second) {

@@ -220,9 +220,9 @@ public class MonsterControl : MonoBehaviour
                         // changes.
                         if (isTurnLeft == false)
                         {
-                            Vector3 temp = ObjectMove.transform.localScale;
-                            temp.x *= -1;
-                            ObjectMove.transform.localScale = temp;
+                            Vector3 scale = ObjectMove.transform.localScale;
+                            scale.x *= -1;
+                            ObjectMove.transform.localScale = scale;
                             isTurnLeft = true;
                         }
                         ObjectMove.transform.Translate(-Vector3.right * speed * Time.deltaTime);
@@ -231,9 +231,9 @@ public class MonsterControl : MonoBehaviour
                     {
                         if (isTurnLeft == true)
                         {
-                            Vector3 temp = ObjectMove.transform.localScale;
-                            temp.x *= -1;
-                            ObjectMove.transform.localScale = temp;
+                            Vector3 scale = ObjectMove.transform.localScale;
+                            scale.x *= -1;
+                            ObjectMove.transform.localScale = scale;
                             isTurnLeft = false;
                         }
                         ObjectMove.transform.Translate(Vector3.right * speed * Time.deltaTime);

@@ -291,9 +291,9 @@ public class MonsterMoveRange : Monstermove {
 	}
 	
 	[RPC]
-	void TakeDamage (int mount)
+	void TakeDamage (int amount)
 	{
-		mau -= mount;
+		mau -= amount;
 	}
 	
 	IEnumerator DestroyAfterSecond(float second){

@@ -31,9 +31,9 @@ public class MonsterSpawnBoss : MonoBehaviour {
 	}
 	
 	[RPC]
-	void spawnRPC(Vector3 xxx,int i){
+	void spawnRPC(Vector3 position,int i){
 		if(monster == null || i < 0 || i >= monster.Length)
 			return;
-		Spawner.Spawn(monster[i],xxx,Quaternion.identity);
+		Spawner.Spawn(monster[i],position,Quaternion.identity);
 	}
 }

@@ -6,8 +6,8 @@ public class ObjectBigger : MonoBehaviour {
 	void Start () {
 		if (Application.loadedLevelName == "Arena4Boss") {
 			// Int range excludes 5, so one of four growth intervals is chosen.
-			int a = UnityEngine.Random.Range (1, 5);
-			switch (a) {
+			int choice = UnityEngine.Random.Range (1, 5);
+			switch (choice) {
 			case 1:
 				InvokeRepeating ("ScaleBigger", 2, 10);
 				break;

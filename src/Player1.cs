@@ -61,13 +61,13 @@ public class Player1 : MonoBehaviour {
 				
 			StaticClass.TotalExOfPlayer = 0;
 			networkconnection = GameObject.Find ("Network").GetComponent<NetworkConnection>();
-			int k ;
+			int level ;
 			if(StStorageLocal.get ("Level").Length>0)
 			{
-				k=int.Parse(StStorageLocal.get ("Level").ToString());
-			}else{k=1;}
+				level=int.Parse(StStorageLocal.get ("Level").ToString());
+			}else{level=1;}
 			// Groups levels by tens: level 1 to 10 gives 1, level 11 gives 2.
-			icon_level = Mathf.Ceil(k/10f);
+			icon_level = Mathf.Ceil(level/10f);
 			// Buffered so players joining later still receive this player's level icon.
 			networkView.RPC ("SetTitle",RPCMode.OthersBuffered,icon_level);
 

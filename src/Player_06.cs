@@ -24,13 +24,13 @@ public class Player_06 : MonoBehaviour {
 	/// </summary>
 	void OnSerializeNetworkView(BitStream stream, NetworkMessageInfo info) {
 
-		float p = currentHealth;
+		float healthSize = currentHealth;
 		if(stream.isWriting)
-			stream.Serialize(ref p);
+			stream.Serialize(ref healthSize);
 		else
 		{
-			stream.Serialize(ref p);
-			currentHealth = p;		
+			stream.Serialize(ref healthSize);
+			currentHealth = healthSize;		
 		}
 	}
 	

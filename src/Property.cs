@@ -17,12 +17,12 @@ public class Property
 	public int mDiaMon;
 	public int mReward;
 
-	public Property( string theName,string theImage, int theInitialValue,string theActivation,
+	public Property( string theName,string theImage, int theInitialValue,string theDescription,
 	                 int theActivationValue,string theTags,bool theIsActive,int theDiamon,int theReward )
 	{
 		mName=theName;
 		mImage = theImage;
-		mDescription=theActivation;
+		mDescription=theDescription;
 		mActivationValue = theActivationValue;
 		mInitialValue=theInitialValue;
 		mIsActive=theIsActive;

@@ -19,10 +19,10 @@ public class SpawnSphia : MonoBehaviour {
 	}
 
 	void SpawnObject() {
-		// Random.Range with ints excludes the upper bound, so a is 1, 2 or 3.
-		int a = UnityEngine.Random.Range (1, 4);
+		// Random.Range with ints excludes the upper bound, so choice is 1, 2 or 3.
+		int choice = UnityEngine.Random.Range (1, 4);
 		if (slSpawn < 3) {
-			switch (a) {
+			switch (choice) {
 			case 1:
 				Network.Instantiate (objectSPawn1, this.transform.position, Quaternion.identity, 0);
 				break;
