@@ -3,8 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs D1 to D5 and O1 to O5: the defense and arena modes, allies, traps and props, and the
-// object helpers.
+// The defense and arena modes, allies, traps and props, and the object helpers.
 public class DefenseAndHelperTests : EngineTest
 {
 	static TimeCountDown Clock(float seconds)

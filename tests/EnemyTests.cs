@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs E1 to E5: enemy health and rewards, the monster variants, chasing, attacks and bullets.
+// Enemy health and rewards, the monster variants, chasing, attacks and bullets.
 public class EnemyTests : EngineTest
 {
 	static readonly string[] BulletTags = { "PistolBullet", "SniperBullet", "Bullet", "grenade", "knife", "xSniperBullet", "xBullet", "xPistolBullet" };

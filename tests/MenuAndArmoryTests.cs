@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Build issue: the main menu and the armory through the stand-in, as the example drives them.
+// The main menu and the armory through the stand-in, as the example drives them.
 public class MenuAndArmoryTests : EngineTest
 {
 	Dataselection OpenArmory(float coins)

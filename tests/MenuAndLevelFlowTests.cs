@@ -4,8 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs M1 to M3 and L1 to L4: menus, level choice, tips, dialogue, the level-end panel and the
-// scene triggers.
+// Menus, level choice, tips, dialogue, the level-end panel and the scene triggers.
 public class MenuAndLevelFlowTests : EngineTest
 {
 	[Fact]

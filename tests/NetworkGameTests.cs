@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs N1 to N3: hosting a game, finding and joining one, and the network level flow.
+// Hosting a game, finding and joining one, and the network level flow.
 public class NetworkGameTests : EngineTest
 {
 	public NetworkGameTests()

@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs P1 to P6: the soldier, its weapons, damage taken, the monster-control player, the allied
-// gunners and the key actions.
+// The soldier, its weapons, damage taken, the monster-control player, the allied gunners and the
+// key actions.
 public class PlayerTests : EngineTest
 {
 	public PlayerTests()

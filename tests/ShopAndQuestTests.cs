@@ -4,8 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs M4 to M8: the armory's branches, equipping by click, the catalogues, the shop's top bar
-// and the quests.
+// The armory's branches, equipping by click, the catalogues, the shop's top bar and the quests.
 public class ShopAndQuestTests : EngineTest
 {
 	static Dataselection OpenArmory()

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs S1, S2 and C1: the spawners, the survival waves and the cameras.
+// The spawners, the survival waves and the cameras.
 public class SpawnerAndCameraTests : EngineTest
 {
 	static GameObject Monster(string name) { return Prefab(name, "monster"); }
