@@ -2,7 +2,7 @@ using System.ComponentModel;
 
 /// <summary>
 /// The player's actions, each with its default key as the description. Mech_Gun maps them in this
-/// order, so the weapon slots stay at 7 to 11.
+/// order and reads each weapon slot's key by its value.
 /// </summary>
 public enum KeysDefault {
 	[Description("A")] MoveLeft,

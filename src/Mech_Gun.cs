@@ -218,7 +218,7 @@ public class Mech_Gun : MonoBehaviour
 		if (CFInput.GetKeyDown(KeyCode.Alpha1) || CFInput.GetKeyDown(KeyCode.Alpha2) || CFInput.GetKeyDown(KeyCode.Alpha3)
 			|| CFInput.GetKeyDown(KeyCode.Alpha4) || CFInput.GetKeyDown(KeyCode.Alpha5))
 		{
-            if (Input.GetKeyDown(inputManagers[7].keyname.ToLower()))
+            if (Input.GetKeyDown(inputManagers[(int)KeysDefault.ChangeSMG].keyname.ToLower()))
             {
 				// Writes the outgoing slot's live ammo back into the arrays before loading the new
 				// slot's values, so each weapon keeps its own count.
@@ -231,7 +231,7 @@ public class Mech_Gun : MonoBehaviour
                 scriptPlayer.currentWeapon = scriptPlayer.listWeapon["SMG"];
 				currentMag = mag[0];
 			}
-            if (Input.GetKeyDown(inputManagers[8].keyname.ToLower()))
+            if (Input.GetKeyDown(inputManagers[(int)KeysDefault.ChangePistol].keyname.ToLower()))
             {
 				currentbulets[indexWeapon] = currentBulet;
 				totalBulets[indexWeapon] = totalBulet;
@@ -243,7 +243,7 @@ public class Mech_Gun : MonoBehaviour
                 scriptPlayer.currentWeapon = scriptPlayer.listWeapon["Pistol"];
 				currentMag = mag[1];
 			}
-            if (Input.GetKeyDown(inputManagers[9].keyname.ToLower()))
+            if (Input.GetKeyDown(inputManagers[(int)KeysDefault.ChangeKnife].keyname.ToLower()))
             {
 				currentbulets[indexWeapon] = currentBulet;
 				totalBulets[indexWeapon] = totalBulet;
@@ -253,7 +253,7 @@ public class Mech_Gun : MonoBehaviour
 				totalBulet = totalBulets[2];
                 scriptPlayer.currentWeapon = scriptPlayer.listWeapon["Knife"];
 			}
-            if (Input.GetKeyDown(inputManagers[10].keyname.ToLower()) && isActiveElectric)
+            if (Input.GetKeyDown(inputManagers[(int)KeysDefault.ChangeElectric].keyname.ToLower()) && isActiveElectric)
             {
 				currentbulets[indexWeapon] = currentBulet;
 				totalBulets[indexWeapon] = totalBulet;
@@ -264,7 +264,7 @@ public class Mech_Gun : MonoBehaviour
                 scriptPlayer.currentWeapon = scriptPlayer.listWeapon["Electric"];
 				currentMag = mag[3];
 			}
-            if (Input.GetKeyDown(inputManagers[11].keyname.ToLower()) && isActiveGas)
+            if (Input.GetKeyDown(inputManagers[(int)KeysDefault.ChangeGas].keyname.ToLower()) && isActiveGas)
             {
 				currentbulets[indexWeapon] = currentBulet;
 				totalBulets[indexWeapon] = totalBulet;
