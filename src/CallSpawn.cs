@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class CallSpawn : MonoBehaviour {
 
-	// Use this for initialization
-	public CallSpawn () {
-	}
-
 	/// <summary>
 	/// Snaps a Player or snippereye to this object's x and keeps its own y. z becomes 0 because
 	/// position starts zeroed.

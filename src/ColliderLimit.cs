@@ -3,10 +3,6 @@ using UnityEngine;
 public class ColliderLimit : MonoBehaviour {
 
 	// Use this for initialization
-	public ColliderLimit () {
-	
-	}
-	
 	void Start () {
 	
 	}

@@ -5,10 +5,6 @@ public class ConVersationControl : MonoBehaviour {
 	public GameObject colider;
 	public string senceName=string.Empty;
 	// Use this for initialization
-	public ConVersationControl () {
-	
-	}
-	
 	void Start () {
 	
 	}

@@ -2,11 +2,6 @@ using UnityEngine;
 public class CreateAllPrefabs : MonoBehaviour {
 	public GameObject[] prefab;
 	public static GameObject[] prefabs;
-	// Use this for initialization
-	public CreateAllPrefabs () {
-	
-	}
-
 	/// <summary>
 	/// Creates a network instance of each inspector entry and keeps the instances, switched off, in
 	/// a static array so that Spawn can be called without an instance.

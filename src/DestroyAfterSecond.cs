@@ -3,10 +3,6 @@ using UnityEngine;
 public class DestroyAfterSecond : MonoBehaviour {
 	public float second = 1f;
 	// Use this for initialization
-	public DestroyAfterSecond () {
-	
-	}
-
 	void Start () {
 		// The object is destroyed second seconds after Start, 1 by default.
 		Destroy (this.gameObject,second);

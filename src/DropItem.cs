@@ -6,9 +6,6 @@ using UnityEngine;
 public class DropItem : MonoBehaviour {
 
 	// Use this for initialization
-	public DropItem () {
-	
-	}
 	void Start () {
 	
 	}

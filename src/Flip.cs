@@ -5,10 +5,6 @@ public class Flip : MonoBehaviour {
 	public Transform objectFlip;
 bool isFlip;
 	// Use this for initialization
-	public Flip () {
-	
-	}
-
 	void Start () {
 		// Clears isFlip every 2 s, so there is at most one flip per window.
 		InvokeRepeating ("FalseFlip", 0f, 2f);

@@ -6,10 +6,6 @@ using UnityEngine;
 public class Friendly : MonoBehaviour {
 
 	// Use this for initialization
-	public Friendly () {
-	
-	}
-	
 	void Start () {
 		
 	}
