@@ -29,7 +29,7 @@ public class EnemyFlip : MonoBehaviour {
 		// handles it.
 		players = GameObject.FindGameObjectsWithTag ("Player");
 		//goi ham tim ra nguoi choi gan nhat
-		player = (NearestPlayer (players, out playerDistance)).transform;
+		player = NearestPlayer (players, out playerDistance).transform;
 	}
 
 	public GameObject NearestPlayer(GameObject[] mangPlayers, out float khoangcach)

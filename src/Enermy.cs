@@ -63,15 +63,15 @@ public class Enermy : MonoBehaviour {
 		if (!isdie) {
 			// isFlip true is treated as facing right, so a player to the left flips the enemy, and
 			// vice versa below.
-			if (transform.position.x > (player.transform.position.x) && isFlip) {
+			if (transform.position.x > player.transform.position.x && isFlip) {
 				this.Flip ();
 			}
-			if (transform.position.x < (player.transform.position.x) && !isFlip) {
+			if (transform.position.x < player.transform.position.x && !isFlip) {
 				this.Flip ();
 			}
 			// The step fraction is deltaTime / distance, so farther players are approached more
 			// slowly; e.g. distance 10 and a 0.02 s frame close 0.2% of the gap.
-			transform.position = Vector3.Lerp (transform.position, player.transform.position, Time.deltaTime / (distance));
+			transform.position = Vector3.Lerp (transform.position, player.transform.position, Time.deltaTime / distance);
 		}
 	}
 	

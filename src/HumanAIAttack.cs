@@ -49,14 +49,14 @@ public class HumanAIAttack : MonoBehaviour {
                 animator.SetTrigger("isFireGun");
                 newBullet = Spawner.Spawn(bullet, gunPosition.position, Quaternion.Euler(new Vector3(0, 0, 0)));
                 newBullet.transform.Rotate(0, 0, randomAngle);
-                newBullet.rigidbody2D.velocity = (new Vector2(speed, randomAngle));
+                newBullet.rigidbody2D.velocity = new Vector2(speed, randomAngle);
             }
             else if (weaponType == "Pistol")
             {
                 animator.SetTrigger("FirePistol");
                 newBullet = Spawner.Spawn(pistolBullet, pistolPosition.position, Quaternion.Euler(new Vector3(0, 0, 0)));
                 newBullet.transform.Rotate(0, 0, randomAngle);
-                newBullet.rigidbody2D.velocity = (new Vector2(speed, randomAngle));
+                newBullet.rigidbody2D.velocity = new Vector2(speed, randomAngle);
             }
             else if (weaponType == "Sniper")
             {
@@ -64,7 +64,7 @@ public class HumanAIAttack : MonoBehaviour {
                 animator.SetTrigger("FirePistol");
                 newBullet = Spawner.Spawn(sniperBullet, gunPosition.position, Quaternion.Euler(new Vector3(0, 0, 0)));
                 newBullet.transform.Rotate(0, 0, randomAngle);
-                newBullet.rigidbody2D.velocity = (new Vector2(speed, randomAngle));
+                newBullet.rigidbody2D.velocity = new Vector2(speed, randomAngle);
             }
             
         }
@@ -74,19 +74,19 @@ public class HumanAIAttack : MonoBehaviour {
             // A 180° Y rotation mirrors the bullet to face -x, matching the negated velocity.
             newBullet = Spawner.Spawn(bullet, gunPosition.position, Quaternion.Euler(new Vector3(0, 180, 0)));
             newBullet.transform.Rotate(0, 0, randomAngle);
-            newBullet.rigidbody2D.velocity = (new Vector2(-speed, randomAngle));
+            newBullet.rigidbody2D.velocity = new Vector2(-speed, randomAngle);
         }
         else if (weaponType == "Pistol")
         {
             newBullet = Spawner.Spawn(pistolBullet, pistolPosition.position, Quaternion.Euler(new Vector3(0, 180, 0)));
             newBullet.transform.Rotate(0, 0, randomAngle);
-            newBullet.rigidbody2D.velocity = (new Vector2(-speed, randomAngle));
+            newBullet.rigidbody2D.velocity = new Vector2(-speed, randomAngle);
         }
         else if (weaponType == "Sniper")
         {
             newBullet = Spawner.Spawn(sniperBullet, gunPosition.position, Quaternion.Euler(new Vector3(0, 180, 0)));
             newBullet.transform.Rotate(0, 0, randomAngle);
-            newBullet.rigidbody2D.velocity = (new Vector2(-speed, randomAngle));
+            newBullet.rigidbody2D.velocity = new Vector2(-speed, randomAngle);
         }
        
 	}

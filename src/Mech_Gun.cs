@@ -94,7 +94,7 @@ public class Mech_Gun : MonoBehaviour
       isOutAmmo = false;
       scriptPlayer = GetComponentInParent<Mech_Player1>();
       // Non-owned copies stop running Update; input and firing are driven only by the owner.
-      if (!(networkView.isMine))
+      if (!networkView.isMine)
       {
           enabled = false;
       }

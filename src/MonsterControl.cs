@@ -308,7 +308,7 @@ public class MonsterControl : MonoBehaviour
     public void UpdateHealthBar()
     {
         // Colour goes from green at full health to red at zero. 50 of 100 gives the midpoint.
-        healthBar.material.color = Color.Lerp(Color.green, Color.red, 1 - currentHealth * 1 / startHealth);
+        healthBar.material.color = Color.Lerp(Color.green, Color.red, 1 - currentHealth / startHealth);
         // Width is 0.88 times the health fraction, clamped to 0..0.88. 25 of 100 gives 0.22.
         x = healthScale.x * (this.currentHealth * (1f / this.startHealth));
         if (x < 0)

@@ -36,7 +36,7 @@ public class NpcTalk : MonoBehaviour
 		Instantce = this;
 		if (testFile)
 		{
-			dialogLines = ( testFile.text.Split (new char[]{'\n'}));
+			dialogLines = testFile.text.Split (new char[]{'\n'});
 		}
 	}
 

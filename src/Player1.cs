@@ -287,7 +287,7 @@ public class Player1 : MonoBehaviour {
         healthBar.material.color = Color.Lerp(Color.green, Color.red, 1 - currentHealth * (1 / (float)startHealth));
         
         // Set the scale based on the current health point.
-        x = (healthScale.x) * currentHealth * (1 / (float)startHealth);
+        x = healthScale.x * currentHealth * (1 / (float)startHealth);
 		// Clamped to 0..0.88 because health can go negative after heavy hits.
 		if(x<0.0f)
 		{x=0;}

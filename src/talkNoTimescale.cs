@@ -38,7 +38,7 @@ public class talkNoTimescale : MonoBehaviour
 		if (testFile)
 		{
 			// One entry per '\n', so a trailing newline gives an empty last line.
-			dialogLines = ( testFile.text.Split (new char[]{'\n'}));
+			dialogLines = testFile.text.Split (new char[]{'\n'});
 		}
 		InvokeRepeating("animationBytime", 5, 6);
 	}
