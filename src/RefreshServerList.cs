@@ -57,7 +57,6 @@ public class RefreshServerList : MonoBehaviour
         Debug.Log("Refreshing...");
 
         MasterServer.RequestHostList(RegistedGameName);
-        float TimeStarted = Time.time;
         float TimeEnd = Time.time + refreshRequestLength;
 
         // Polls every frame for 3 seconds, and the last poll result is kept.
